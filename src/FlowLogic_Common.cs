@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing; every step comes from FlowBaseLogic unchanged.
+/// </summary>
+public class FlowLogic_Common : FlowBaseLogic {
+
+}

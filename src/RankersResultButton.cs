@@ -1,0 +1,7 @@
+using UnityEngine;
+using Dortefen.PageFlow;
+using Dortefen.Fade;
+
+public class RankersResultButton : SimpleBaseButton
+{
+}

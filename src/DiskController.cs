@@ -122,6 +122,7 @@ public class DiskController : SingletonBehaviour<DiskController>
 			CheckThroughMissStar();
 			CheckThroughMissNote();
 			CheckChargeNote();
+			SingletonBehaviour<MainGameBonusMonsterManager>.Instance.UpdateProcess(GetNowTime());
 		}
 		else if (mode == Mode.Record)
 		{
@@ -264,6 +265,7 @@ public class DiskController : SingletonBehaviour<DiskController>
 		InitData();
 		SingletonBehaviour<InputChargeManager>.Instance.Init();
 		SingletonBehaviour<DicisionEffectPlayer>.Instance.ComboReset();
+		SingletonBehaviour<MainGameBonusMonsterManager>.Instance.Init(PlayMusicDataManager.GetMusicNoteDataTime(PlayMusicDataManager.GetMusicNoteDataCount() - 1));
 		isPlayFullComboEffect = false;
 		isPlayFinishSound = false;
 

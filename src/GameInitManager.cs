@@ -79,7 +79,7 @@ public class GameInitManager : SingletonBehaviour<GameInitManager> {
 		SingletonBehaviour<InAppPurchaseManager>.Instance.InitStore( SingletonBehaviour<DebugManager>.Instance.IsDebugMode() );
 
 		//キートークモードON
-		if (SingletonBehaviour<DebugManager>.Instance.isSelriLixMode) {
+		if (SingletonBehaviour<DebugManager>.Instance.isKeyTalkMode) {
 			SetSelrilixMode();
 		}
 

@@ -3,6 +3,7 @@ using UnityEngine;
 public static class GameObjectManager {
 	private static Camera _uiCameraObj;
 	private static Camera _3DCameraObj;
+	private static GameObject _uiPopupParentObj;
 
 	public static Camera GetUICameraObj(){
 		if (_uiCameraObj == null) {
@@ -18,5 +19,12 @@ public static class GameObjectManager {
 			_3DCameraObj = cameraObj.GetComponent<Camera> ();
 		}
 		return _3DCameraObj;
+	}
+
+	public static GameObject GetUiPopupParentObj(){
+		if (_uiPopupParentObj == null) {
+			_uiPopupParentObj = GameObject.Find("UIPopupParent");
+		}
+		return _uiPopupParentObj;
 	}
 }

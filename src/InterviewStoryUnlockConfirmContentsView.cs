@@ -43,7 +43,7 @@ public class InterviewStoryUnlockConfirmContentsView : SingletonBehaviour<Interv
 		InterviewStoryMemoryDataManager.InterviewMemoryTargetStoryData interviewMemoryTargetStoryData = InterviewStoryMemoryDataManager.GetInterviewMemoryTargetStoryData(this.majorId, this.minorId);
 		// Deduct before recording the unlock so the cost and the release are applied together in
 		// this one call.
-		UserData.StarPieceCount -= (long)interviewMemoryTargetStoryData.releaseReqCnt;
+		UserData.StarPieceCount -= (int)interviewMemoryTargetStoryData.releaseReqCnt;
 		InterviewStoryMemoryUserDataManager.AddRelasedInterviewMemoryId(interviewMemoryTargetStoryData.GetMemoryId());
 		// Refresh the memory list and the UFO markers so the newly released story shows without
 		// reopening the screen.

@@ -62,9 +62,9 @@ public class MainGameResultCdCreateContentsView : SingletonBehaviour<MainGameRes
 
 		SetActiveValueUpObjs (false);
 
-		// An SS rank never offers the upgrade video; any other rank shows it. The description gets
+		// An S rank never offers the upgrade video; any other rank shows it. The description gets
 		// the music title as {0} and the CD rank as {1}.
-		if (SingletonData<CommonData>.Instance.musicScoreRank == MusicScoreDataManager.Rank.SS) {
+		if (SingletonData<CommonData>.Instance.musicScoreRank == ScoreUtils.ScoreRank.S) {
 			string description = Localization.Get ("cd_create_description_s_rank");
 			MusicMasterDataManager.MusicMasterData musicMasterData = SingletonBehaviour<MusicMasterDataManager>.Instance.GetMusicMasterData (SingletonData<CommonData>.Instance.selectMusicId);
 			descriptionText.text = string.Format (description, musicMasterData.musicTitle, serializedCdSalesData.ToCdRankString ());

@@ -420,6 +420,10 @@ public class MainGameResultContensView : SingletonBehaviour<MainGameResultConten
 
 		// 曲ユーザーデータの保存
 		MusicUserDataManager.SetMusicUserData(SingletonData<CommonData>.Instance.selectMusicId, SingletonData<CommonData>.Instance.selectMusicSubNo, score, SingletonData<CommonData>.Instance.musicScoreRank, SingletonBehaviour<PlayScoreDataManager>.Instance.maxComboCount, isFullCombo);
+		SingletonBehaviour<UnlockAchievementManager>.Instance.UnlockContinuousPlayDaysAchievement();
+		if (SingletonData<CommonData>.Instance.musicScoreRank == ScoreUtils.ScoreRank.S) {
+			SingletonBehaviour<UnlockAchievementManager>.Instance.UnlockSRankAchievement();
+		}
 	}
 
 	/// <summary>

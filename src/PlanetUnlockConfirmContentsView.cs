@@ -48,7 +48,7 @@ public class PlanetUnlockConfirmContentsView : SingletonBehaviour<PlanetUnlockCo
 		StageMasterDataManager.StageMasterData stageMasterData = SingletonBehaviour<StageMasterDataManager>.Instance.GetStageMasterData(this.stageId);
 		// There is no balance check here, so this relies on the unlock objects being hidden when
 		// cheers are short.
-		UserData.YellCount -= (long)stageMasterData.GetReleaseYell();
+		UserData.YellCount -= (int)stageMasterData.GetReleaseYell();
 		// Progress is set to two steps per stage, minus two. For example, stage 3 gives 4 and
 		// stage 1 gives 0.
 		UserData.GameProgressCount = this.stageId * 2 - 1 - 1;

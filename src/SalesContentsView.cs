@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Dortefen.Analytics;
+using Dortefen.PageFlow;
 
 /// <summary>
 /// Shop screen: drives rack sales, speedy mode display and music, the completion timer, the drag

@@ -74,7 +74,7 @@ public class SalesReportController : SingletonBehaviour<SalesReportController>
 		}
 		if (salesCdCount > 0)
 		{
-			UserData.YellCount += (long)salesAmount;
+			UserData.YellCount += (int)salesAmount;
 			SingletonBehaviour<UnlockAchievementManager>.Instance.UnlockSalesTotalCountAchievement();
 		}
 		addYellCount = salesAmount;

@@ -227,7 +227,7 @@ public class SkinBuyConfirmContentsView : SingletonBehaviour<SkinBuyConfirmConte
 			Debug.LogError("BuyYell() 所持エール不足. YellCount:" + UserData.YellCount);
 			return;
 		}
-		UserData.YellCount -= (long)yellPrice;
+		UserData.YellCount -= (int)yellPrice;
 		// The true flag records this as a cheer purchase, which raises the price computed from
 		// GetBuyYellSkinCount next time.
 		SkinUserDataManager.AddUserUnlockSkinData(this.skinId, true);

@@ -15,5 +15,11 @@ namespace Dortefen.PageFlow
 			obj.name = createObj.name;
 			return obj;
 		}
+
+		public static GameObject Instantiate(GameObject parentObj, GameObject createObj, Vector3 localPosition){
+			GameObject obj = Instantiate(parentObj, createObj);
+			obj.transform.localPosition = localPosition;
+			return obj;
+		}
 	}
 }

@@ -1,0 +1,6 @@
+public static class ArrayUtils {
+
+	public static int GetRandomIndex(int[] weights) {
+		return CasualUtils.GetRandomIndex(weights);
+	}
+}

@@ -1,0 +1,65 @@
+using UnityEngine.Events;
+using Casual.GameCenter;
+using Stubs.GameService;
+
+/// <summary>
+/// The leaderboards of the game service. Nothing is asked of the service unless it may be.
+/// </summary>
+public class LeaderboardManager
+{
+	public class RankScore
+	{
+		public int rank;
+		public long score;
+	}
+
+	private static LeaderboardManager instance;
+
+	private static readonly string[] leaderboardIds = { "leaderboard_put_yell" };
+
+	public static LeaderboardManager Instance
+	{
+		get
+		{
+			if (instance == null)
+			{
+				instance = new LeaderboardManager();
+			}
+			return instance;
+		}
+	}
+
+	public string GetLeaderboardId(int index)
+	{
+		return leaderboardIds[index];
+	}
+
+	public void ShowLeaderboard()
+	{
+		if (GameCenterServiceManager.Instance.CanRequest)
+		{
+			GameServiceClient.ShowLeaderboard(GetLeaderboardId(0));
+		}
+	}
+
+	public void SubmitScore(int score, int leaderboardIndex)
+	{
+		if (GameCenterServiceManager.Instance.CanRequest)
+		{
+			GameServiceClient.SubmitScore(GetLeaderboardId(leaderboardIndex), score);
+		}
+	}
+
+	/// <summary>
+	/// The player's rank on the board; onFailed runs when it can't be had.
+	/// </summary>
+	public void GetLeaderBoardRankWithUpdate(string leaderboardId, UnityAction<RankScore> onSucceed, UnityAction onFailed)
+	{
+		if (!GameCenterServiceManager.Instance.CanRequest)
+		{
+			onFailed();
+			return;
+		}
+		GameServiceClient.LoadPlayerRank(leaderboardId, (rank, score) => onSucceed(new RankScore { rank = rank, score = score }), () => onFailed());
+	}
+}

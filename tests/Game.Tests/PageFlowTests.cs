@@ -1,0 +1,70 @@
+using System.Collections;
+using System.Collections.Generic;
+using Dortefen.Fade;
+using Dortefen.PageFlow;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class PageFlowTests
+	{
+		class RecordingStageSelectFlow : FlowLogic_StageSelect
+		{
+			public readonly List<string> log = new List<string>();
+
+			string State() { return PageFlowManager.Instance.NowScreenId + (FadeManager.Instance.IsFade() ? "/fading" : "") + "/" + NextScreenId; }
+
+			public override IEnumerator ExecutePreProcess() { log.Add("pre " + State()); yield return MonoBehaviourObject.StartCoroutine(base.ExecutePreProcess()); }
+			public override IEnumerator ExecuteIntermediateProcess() { log.Add("mid " + State()); yield return MonoBehaviourObject.StartCoroutine(base.ExecuteIntermediateProcess()); }
+			public override IEnumerator ExecutePostProcess() { log.Add("post " + State()); yield return MonoBehaviourObject.StartCoroutine(base.ExecutePostProcess()); }
+		}
+
+		static PageFlowButton FlowButton(string nextScreenId, string logicName)
+		{
+			PageFlowButton button = new GameObject("Button").AddComponent<PageFlowButton>();
+			TestScene.Set(button, "nextScreenId", nextScreenId);
+			TestScene.Set(button, "flowLogic", new TextAsset("") { name = logicName });
+			return button;
+		}
+
+		[Fact]
+		public void FlowRunsTheStagesInOrderAroundTheFadeAndShowsTheScreenNamedInTheMiddleStage()
+		{
+			TestScene.Start();
+			TestScene.Run(1f);
+			Resources.Register("Screen/UI/UI_Story", new GameObject("UI_Story"));
+			RecordingStageSelectFlow logic = new RecordingStageSelectFlow { NextScreenId = "StageSelect" };
+
+			PageFlowManager.Instance.Flow(logic, PageFlowConst.PageFlowFadePattern.AllFade, PageFlowConst.PageFlowPattern.Normal, true);
+			TestScene.Run(1f);
+
+			Assert.Equal(new[] { "pre Title/StageSelect", "mid Title/StageSelect", "post Story/fading/Story" }, logic.log);
+			Assert.Equal("Story", PageFlowManager.Instance.NowScreenId);
+			Assert.NotNull(GameObject.Find("UI_Story"));
+			Assert.Equal(1, UserData.NowStoryMajorID);
+			Assert.Equal(1, UserData.NowStoryMinorID);
+		}
+
+		[Fact]
+		public void BackButtonReturnsToTheRecordedScreen_AndButtonsRefuseAPressWhileAFlowRuns()
+		{
+			TestScene.Start();
+			TestScene.Run(1f);
+			FlowButton("Collection", "FlowLogic_Common").CallOnClick();
+			TestScene.Run(1f);
+			Assert.Equal("Collection", PageFlowManager.Instance.NowScreenId);
+
+			PageBackFlowButton back = new GameObject("Back").AddComponent<PageBackFlowButton>();
+			RankingButton other = new GameObject("Ranking").AddComponent<RankingButton>();
+			back.CallOnClick();
+			Assert.True(PageFlowManager.Instance.IsFlowing());
+			Assert.False((bool)typeof(SimpleBaseButton).GetMethod("CheckTransition", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(other, new object[] { false, 0.3f }));
+			FlowButton("Setting", "FlowLogic_Common").CallOnClick();
+			TestScene.Run(1f);
+
+			Assert.Equal("Title", PageFlowManager.Instance.NowScreenId);
+			Assert.False(BackFlowInfoManager.Instance.ExistBackStack());
+		}
+	}
+}

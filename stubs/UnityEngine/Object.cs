@@ -93,6 +93,7 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> components = new List<Component>();
 		internal Transform _transform;
+		internal bool isAsset;
 		bool _activeSelf = true;
 
 		public GameObject() : this("New Game Object") { }
@@ -112,7 +113,7 @@ namespace UnityEngine
 		public bool activeSelf { get { return _activeSelf; } }
 		public bool activeInHierarchy
 		{
-			get { return !destroyed && _activeSelf && (_transform.parent == null || _transform.parent.gameObject.activeInHierarchy); }
+			get { return !destroyed && !isAsset && _activeSelf && (_transform.parent == null || _transform.parent.gameObject.activeInHierarchy); }
 		}
 
 		public void SetActive(bool value)
@@ -214,6 +215,7 @@ namespace UnityEngine
 		{
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			GameObject copy = CloneTree(map, parent);
+			copy.isAsset = false;
 			foreach (Object o in map.Values) if (o is Component c) Remap(c, map);
 			copy.name = name + "(Clone)";
 			if (copy.activeInHierarchy) EngineLoop.WakeTree(copy);

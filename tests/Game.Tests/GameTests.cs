@@ -1,0 +1,52 @@
+using System.Collections.Generic;
+using Dortefen.Sound;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class GameTests
+	{
+		[Fact]
+		public void J1_PlayingAChartPerfectlyScoresEveryNoteStarAndHoldAndEndsAtItsLength()
+		{
+			TestScene.Start();
+			DiskController disk = GameScreen.Build(2, 1);
+			EngineLoop.Step();
+			Assert.Equal(DiskController.Mode.Stop, disk.mode);
+			TestScene.Run(4.5f);
+			Assert.Equal(DiskController.Mode.Play, disk.mode);
+			Assert.True(SoundManager.Instance.IsPlayingBGM());
+
+			GameScreen.Chart(out List<float> taps, out List<SerializedMusicData.ChargedNoteData> holds);
+			GameScreen.Play(disk, taps, holds, 100f);
+
+			PlayScoreDataManager score = PlayScoreDataManager.Instance;
+			Assert.Equal(DiskController.Mode.Stop, disk.mode);
+			Assert.Equal(PlayMusicDataManager.GetMusicNoteDataCount(), score.scoreCount);
+			Assert.Equal(PlayMusicDataManager.GetMusicStarAndChargeDataCount(), score.starCount);
+			Assert.Equal(0, score.missCount);
+			Assert.True(score.IsFullCombo());
+			Assert.Equal(100000, ScoreUtils.CalcScore(score.scoreCount, score.starCount, score.maxComboCount, PlayMusicDataManager.GetMusicNoteDataCount(), PlayMusicDataManager.GetMusicStarAndChargeDataCount(), 100000));
+		}
+
+		[Fact]
+		public void AMissedNoteResetsTheComboAndItsDisplay()
+		{
+			TestScene.Start();
+			DiskController disk = GameScreen.Build(2, 3);
+			TestScene.Run(4.6f);
+			GameScreen.Chart(out List<float> taps, out List<SerializedMusicData.ChargedNoteData> holds);
+			GameScreen.Play(disk, taps.GetRange(0, 3), holds.GetRange(0, 0), taps[3] - 0.05f);
+			Assert.Equal(3, PlayScoreDataManager.Instance.comboCount);
+			Assert.True(DicisionEffectPlayer.Instance.comboObj.activeSelf);
+
+			GameScreen.Play(disk, new List<float>(), holds.GetRange(0, 0), taps[4] - 0.05f);
+
+			Assert.Equal(0, PlayScoreDataManager.Instance.comboCount);
+			Assert.Equal(1, PlayScoreDataManager.Instance.missCount);
+			Assert.Equal(3, PlayScoreDataManager.Instance.maxComboCount);
+			Assert.False(DicisionEffectPlayer.Instance.comboObj.activeSelf);
+		}
+	}
+}

@@ -128,6 +128,8 @@ namespace UnityEngine
 
 		public Component AddComponent(Type type)
 		{
+			foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true))
+				if (GetComponent(required.type) == null) AddComponent(required.type);
 			Component c = (Component)Activator.CreateInstance(type, true);
 			if (c is Transform t)
 			{

@@ -22,7 +22,7 @@ namespace Game.Tests
 			GameObject chargeNote = Resources.NewPrefab("Prefabs/Game/Skin/01/ChargeNote");
 			TestScene.Fill(chargeNote.AddComponent<ChargeNote>());
 			GameObject monster = Resources.NewPrefab("Prefabs/Game/BonusMonster");
-			TestScene.Fill(monster.AddComponent<MainGameBonusMonster>());
+			TestScene.Fill(TestScene.Fill(monster.AddComponent<MainGameBonusMonster>()).bonusMonsterTapController);
 		}
 
 		/// <summary>Builds the game screen for the song; its Start runs on the next frame.</summary>

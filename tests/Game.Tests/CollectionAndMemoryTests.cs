@@ -1,0 +1,93 @@
+using Dortefen.PageFlow;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class CollectionAndMemoryTests
+	{
+		[Fact]
+		public void CollectionTabsSwitchAndAnAchievementOpensItsPopupWithItsId()
+		{
+			TestScene.Start();
+			CollectionContentsView collection = TestScene.Fill(TestScene.Make<CollectionContentsView>("UI_Collection"), 2);
+			GameObject popup = Resources.NewPrefab("Screen/Popup/UI_Popup_Achievement");
+			TestScene.Fill(popup.AddComponent<AchievementContentsView>());
+			CollectionButton tabs = TestScene.Make<CollectionButton>();
+			CollectionAchievementButton achievement = TestScene.Make<CollectionAchievementButton>();
+			achievement.achievementId = 5;
+			EngineLoop.Step();
+			Assert.True(collection.cdCollectionObjs[0].activeSelf);
+			Assert.False(collection.achievementObjs[1].activeSelf);
+
+			tabs.OnAchievementTabClick();
+			achievement.OnClick();
+			EngineLoop.Step();
+
+			Assert.False(collection.cdCollectionObjs[1].activeSelf);
+			Assert.True(collection.achievementObjs[0].activeSelf);
+			Assert.Equal(5, CollectionContentsView.nowSelectingAchieveId);
+			GameObject opened = PopupManager.GetPopupObject("UI_Popup_Achievement");
+			Assert.Equal(AchievementManager.GetAchievementData(5).title, TestScene.Get<Text>(opened.GetComponent<AchievementContentsView>(), "achieveTitle").text);
+		}
+
+		static PageFlowButton FlowButton(Transform parent, string nextScreenId, string logicName)
+		{
+			GameObject go = new GameObject(nextScreenId + "Button");
+			go.transform.SetParent(parent, false);
+			PageFlowButton button = go.AddComponent<PageFlowButton>();
+			TestScene.Set(button, "nextScreenId", nextScreenId);
+			TestScene.Set(button, "flowLogic", new TextAsset("") { name = logicName });
+			return button;
+		}
+
+		[Fact]
+		public void ReplayingAMemoryOpensTheStoryWithTheReplayFlagAndTheStoryEndReturnsToStageSelect()
+		{
+			TestScene.Start(inspector: debug => debug.isSkipTutorial = true);
+			UserData.GameProgressCount = 3;
+			foreach (string id in new[] { "1_1", "1_2", "1_3" }) StoryMemoryUserDataManager.AddCompletedMemoryId(id);
+			StageSelectScreen.Register();
+			GameObject story = Resources.NewPrefab("Screen/UI/UI_Story");
+			StoryNextSceneButton next = story.AddComponent<StoryNextSceneButton>();
+			next.stageSelectFlowButton = FlowButton(story.transform, "StageSelect", "FlowLogic_StageSelect");
+			next.planetArrivalFlowButton = FlowButton(story.transform, "PlanetArrival", "FlowLogic_PlanetArrival");
+			next.staffrollFlowButton = FlowButton(story.transform, "Game", "FlowLogic_StoryToGame");
+
+			MemorySelectContentsView memory = TestScene.Make<MemorySelectContentsView>("UI_Popup_MemorySelect", true);
+			GameObject node = Resources.NewPrefab("Prefabs/StoryNode");
+			new GameObject("Title", typeof(Text)).transform.SetParent(node.transform, false);
+			node.AddComponent<MemorySelectConfirmToStoryButton>().storyFlowButton = FlowButton(node.transform, "Story", "FlowLogic_Common");
+			GameObject interviewNode = Resources.NewPrefab("Prefabs/InterviewNode");
+			TestScene.Fill(interviewNode.AddComponent<InterviewStoryNodeContentsView>());
+			GameObject header = Resources.NewPrefab("Prefabs/InterviewHeader");
+			TestScene.Fill(header.AddComponent<InterviewHeaderNodeContentsView>(), 3);
+			TestScene.Set(memory, "storyScenarioNodePrefab", node);
+			TestScene.Set(memory, "storyStaffrollNodePrefab", node);
+			TestScene.Set(memory, "interviewScenarioNodePrefab", interviewNode);
+			TestScene.Set(memory, "interviewHeaderNodePrefab", header);
+			TestScene.Set(memory, "interviewComingSoonNodePrefab", Resources.NewPrefab("Prefabs/Blank1"));
+			TestScene.Set(memory, "interviewHeaderSpacingNodePrefab", Resources.NewPrefab("Prefabs/Blank2"));
+			TestScene.Fill(memory);
+			EngineLoop.Step();
+
+			MemorySelectConfirmToStoryButton[] replays = TestScene.Get<GameObject>(memory, "storyScrollViewContentObject").GetComponentsInChildren<MemorySelectConfirmToStoryButton>();
+			Assert.Equal(3, replays.Length);
+			replays[1].OnClick();
+			TestScene.Run(1f);
+
+			Assert.Equal("Story", PageFlowManager.Instance.NowScreenId);
+			Assert.Equal(1, UserData.NowStoryMajorID);
+			Assert.Equal(2, UserData.NowStoryMinorID);
+			Assert.True(SingletonData<CommonData>.Instance.isMemorySelectStory);
+
+			Object.FindObjectOfType<StoryNextSceneButton>().OnClick();
+			TestScene.Run(1f);
+
+			Assert.Equal("StageSelect", PageFlowManager.Instance.NowScreenId);
+			Assert.False(SingletonData<CommonData>.Instance.isMemorySelectStory);
+			Assert.Equal(3, UserData.GameProgressCount);
+		}
+	}
+}

@@ -55,6 +55,17 @@ namespace Game.Tests
 			return disk;
 		}
 
+		/// <summary>Builds the screen and plays the whole song, tapping every note, star and hold but the taps left out.</summary>
+		public static DiskController PlaySong(int musicId, int subNo, params int[] skippedTaps)
+		{
+			DiskController disk = Build(musicId, subNo);
+			TestScene.Run(4.6f);
+			Chart(out List<float> taps, out List<SerializedMusicData.ChargedNoteData> holds);
+			for (int i = skippedTaps.Length - 1; i >= 0; i--) taps.RemoveAt(skippedTaps[i]);
+			Play(disk, taps, holds, 100f);
+			return disk;
+		}
+
 		/// <summary>Song times of the chart's notes and stars (taps) and holds (start, end).</summary>
 		public static void Chart(out List<float> taps, out List<SerializedMusicData.ChargedNoteData> holds)
 		{

@@ -5,6 +5,16 @@ namespace Game.Tests
 	/// <summary>The stage-select screen as its prefab holds it, put where the page flow loads it.</summary>
 	public static class StageSelectScreen
 	{
+		/// <summary>Flows to stage select as the game does, with the story of the progress already read.</summary>
+		public static GameObject Open()
+		{
+			Register();
+			if (UserData.GameProgressCount == 0) UserData.GameProgressCount = 1;
+			StoryMemoryUserDataManager.AddCompletedMemoryId(StoryMemoryDataManager.GetStoryMemoryData(1, UserData.GameProgressCount).GetMemoryId());
+			TestScene.Flow(new FlowLogic_StageSelect(), "StageSelect");
+			return GameObject.Find("UI_StageSelect");
+		}
+
 		public static GameObject Register()
 		{
 			GameObject screen = Resources.NewPrefab("Screen/UI/UI_StageSelect");

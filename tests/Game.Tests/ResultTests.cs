@@ -1,0 +1,55 @@
+using System.Collections.Generic;
+using Dortefen.PageFlow;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class ResultTests
+	{
+		static void ResultPopups()
+		{
+			GameObject result = Resources.NewPrefab("Screen/Popup/UI_Popup_Result");
+			MainGameResultContensView view = TestScene.Fill(result.AddComponent<MainGameResultContensView>(), 3);
+			view.rankObjs = TestScene.Objects(4);
+			foreach (Text text in new[] { view.goodText, view.missText, view.starText, view.maxComboText, view.scoreText })
+				text.gameObject.AddComponent<TextCounterVisualEffect>();
+			GameObject create = Resources.NewPrefab("Screen/Popup/UI_Popup_CdCreate");
+			TestScene.Fill(create.AddComponent<MainGameResultCdCreateContentsView>());
+			create.AddComponent<MainGameResultCdCreateButton>();
+			GameObject icon = Resources.NewPrefab("Prefabs/Common/CdIcon");
+			TestScene.Fill(icon.AddComponent<CdIconView>());
+		}
+
+		[Fact]
+		public void J2_TheResultRanksThePlayAndTheCdMadeFromItIsPutOnARackWithTheBestRecord()
+		{
+			TestScene.Start();
+			UserData.TutorialFirstResult = true;
+			ResultPopups();
+			GameScreen.PlaySong(2, 1, 2);
+			TestScene.Run(9f);
+
+			MainGameResultCdCreateButton ok = Object.FindObjectOfType<MainGameResultCdCreateButton>();
+			Assert.Equal(ScoreUtils.ScoreRank.S, SingletonData<CommonData>.Instance.musicScoreRank);
+			Assert.Empty(CdSalesDataManager.cdSalesDataMap);
+			ok.OnOk();
+			TestScene.Run(0.5f);
+
+			SerializedCdSalesData cd = CdSalesDataManager.GetCdSalesData(0);
+			Assert.Equal(2, cd.musicId);
+			Assert.Equal(1, cd.cdRank);
+			Assert.Equal(120, cd.price);
+			Assert.Equal(180, cd.count);
+			Assert.Single(CdSalesDataManager.cdSalesDataMap);
+			SerializedMusicUserData record = MusicUserDataManager.GetMusicUserData(2, 1);
+			Assert.Equal(95750, record.score);
+			Assert.Equal(0, record.ToRankValue());
+			Assert.Equal(1, record.clearCount);
+			Assert.Equal(0, record.fullComboCount);
+			Assert.Contains(2, UserData.NewCollectionList);
+			Assert.Null(PopupManager.GetPopupObject("UI_Popup_CdCreate"));
+		}
+	}
+}

@@ -11,15 +11,15 @@ namespace Game.Tests
 	/// </summary>
 	public static class GameScreen
 	{
-		public static void Prefabs()
+		public static void Prefabs(string skin = "01")
 		{
 			foreach (string name in new[] { "MusicNote", "MusicStar", "MusicChargeStar", "NotePerfect", "StarPerfect", "ChargePerfect" })
 			{
-				GameObject prefab = Resources.NewPrefab("Prefabs/Game/Skin/01/" + name);
+				GameObject prefab = Resources.NewPrefab("Prefabs/Game/Skin/" + skin + "/" + name);
 				MusicObjectAnimation animation = prefab.AddComponent<MusicObjectAnimation>();
 				animation.animator = prefab.AddComponent<Animator>();
 			}
-			GameObject chargeNote = Resources.NewPrefab("Prefabs/Game/Skin/01/ChargeNote");
+			GameObject chargeNote = Resources.NewPrefab("Prefabs/Game/Skin/" + skin + "/ChargeNote");
 			TestScene.Fill(chargeNote.AddComponent<ChargeNote>());
 			GameObject monster = Resources.NewPrefab("Prefabs/Game/BonusMonster");
 			TestScene.Fill(TestScene.Fill(monster.AddComponent<MainGameBonusMonster>()).bonusMonsterTapController);
@@ -33,7 +33,6 @@ namespace Game.Tests
 			UserData.TutorialGameStartEasyNormal = true;
 			UserData.TutorialGameStartHard = true;
 			Prefabs();
-			TestScene.Make<SkinMasterDataManager>();
 			TestScene.Make<PlayMusicDataManager>();
 			TestScene.Fill(TestScene.Make<MainGameContentsView>());
 			GameDebugView debug = TestScene.Fill(TestScene.Make<GameDebugView>());

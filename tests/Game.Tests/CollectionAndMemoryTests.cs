@@ -32,16 +32,6 @@ namespace Game.Tests
 			Assert.Equal(AchievementManager.GetAchievementData(5).title, TestScene.Get<Text>(opened.GetComponent<AchievementContentsView>(), "achieveTitle").text);
 		}
 
-		static PageFlowButton FlowButton(Transform parent, string nextScreenId, string logicName)
-		{
-			GameObject go = new GameObject(nextScreenId + "Button");
-			go.transform.SetParent(parent, false);
-			PageFlowButton button = go.AddComponent<PageFlowButton>();
-			TestScene.Set(button, "nextScreenId", nextScreenId);
-			TestScene.Set(button, "flowLogic", new TextAsset("") { name = logicName });
-			return button;
-		}
-
 		[Fact]
 		public void ReplayingAMemoryOpensTheStoryWithTheReplayFlagAndTheStoryEndReturnsToStageSelect()
 		{
@@ -49,16 +39,12 @@ namespace Game.Tests
 			UserData.GameProgressCount = 3;
 			foreach (string id in new[] { "1_1", "1_2", "1_3" }) StoryMemoryUserDataManager.AddCompletedMemoryId(id);
 			StageSelectScreen.Register();
-			GameObject story = Resources.NewPrefab("Screen/UI/UI_Story");
-			StoryNextSceneButton next = story.AddComponent<StoryNextSceneButton>();
-			next.stageSelectFlowButton = FlowButton(story.transform, "StageSelect", "FlowLogic_StageSelect");
-			next.planetArrivalFlowButton = FlowButton(story.transform, "PlanetArrival", "FlowLogic_PlanetArrival");
-			next.staffrollFlowButton = FlowButton(story.transform, "Game", "FlowLogic_StoryToGame");
+			StoryTests.StoryScreen();
 
 			MemorySelectContentsView memory = TestScene.Make<MemorySelectContentsView>("UI_Popup_MemorySelect", true);
 			GameObject node = Resources.NewPrefab("Prefabs/StoryNode");
 			new GameObject("Title", typeof(Text)).transform.SetParent(node.transform, false);
-			node.AddComponent<MemorySelectConfirmToStoryButton>().storyFlowButton = FlowButton(node.transform, "Story", "FlowLogic_Common");
+			node.AddComponent<MemorySelectConfirmToStoryButton>().storyFlowButton = TestScene.FlowButton(node.transform, "Story", "FlowLogic_Common");
 			GameObject interviewNode = Resources.NewPrefab("Prefabs/InterviewNode");
 			TestScene.Fill(interviewNode.AddComponent<InterviewStoryNodeContentsView>());
 			GameObject header = Resources.NewPrefab("Prefabs/InterviewHeader");

@@ -20,14 +20,6 @@ namespace Game.Tests
 			public override IEnumerator ExecutePostProcess() { log.Add("post " + State()); yield return MonoBehaviourObject.StartCoroutine(base.ExecutePostProcess()); }
 		}
 
-		static PageFlowButton FlowButton(string nextScreenId, string logicName)
-		{
-			PageFlowButton button = new GameObject("Button").AddComponent<PageFlowButton>();
-			TestScene.Set(button, "nextScreenId", nextScreenId);
-			TestScene.Set(button, "flowLogic", new TextAsset("") { name = logicName });
-			return button;
-		}
-
 		[Fact]
 		public void FlowRunsTheStagesInOrderAroundTheFadeAndShowsTheScreenNamedInTheMiddleStage()
 		{
@@ -51,7 +43,7 @@ namespace Game.Tests
 		{
 			TestScene.Start();
 			TestScene.Run(1f);
-			FlowButton("Collection", "FlowLogic_Common").CallOnClick();
+			TestScene.FlowButton(null, "Collection", "FlowLogic_Common").CallOnClick();
 			TestScene.Run(1f);
 			Assert.Equal("Collection", PageFlowManager.Instance.NowScreenId);
 
@@ -60,7 +52,7 @@ namespace Game.Tests
 			back.CallOnClick();
 			Assert.True(PageFlowManager.Instance.IsFlowing());
 			Assert.False((bool)typeof(SimpleBaseButton).GetMethod("CheckTransition", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(other, new object[] { false, 0.3f }));
-			FlowButton("Setting", "FlowLogic_Common").CallOnClick();
+			TestScene.FlowButton(null, "Setting", "FlowLogic_Common").CallOnClick();
 			TestScene.Run(1f);
 
 			Assert.Equal("Title", PageFlowManager.Instance.NowScreenId);

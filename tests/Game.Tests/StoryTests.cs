@@ -1,5 +1,6 @@
 using Dortefen.PageFlow;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -7,13 +8,45 @@ namespace Game.Tests
 	public class StoryTests
 	{
 		/// <summary>The story screen's end button, as the Story prefab holds it.</summary>
-		public static void StoryScreen()
+		public static GameObject StoryScreen()
 		{
 			GameObject story = Resources.NewPrefab("Screen/UI/UI_Story");
 			StoryNextSceneButton next = story.AddComponent<StoryNextSceneButton>();
 			next.stageSelectFlowButton = TestScene.FlowButton(story.transform, "StageSelect", "FlowLogic_StageSelect");
 			next.planetArrivalFlowButton = TestScene.FlowButton(story.transform, "PlanetArrival", "FlowLogic_PlanetArrival");
 			next.staffrollFlowButton = TestScene.FlowButton(story.transform, "Game", "FlowLogic_StoryToGame");
+			return story;
+		}
+
+		[Fact]
+		public void J7_AStoryIsPagedThroughToItsEndAndRecordedAsRead()
+		{
+			TestScene.Start(inspector: debug => debug.isSkipTutorial = true);
+			GameObject story = StoryScreen();
+			StoryContentsView view = TestScene.Fill(story.AddComponent<StoryContentsView>(), 6);
+			TestScene.Set(view, "balloonColors", new Color[8]);
+			TestScene.Get<GameObject>(view, "fadeObject").SetActive(false);
+			TestScene.Get<GameObject>(view, "nextSceneButton").SetActive(false);
+			TestScene.Get<GameObject>(view, "balloonObj").AddComponent<LayoutElement>();
+			TestScene.Fill(story.AddComponent<StoryTextController>());
+			story.AddComponent<Button_NextPage>();
+			UserData.NowStoryMajorID = 1;
+			UserData.NowStoryMinorID = 1;
+			TestScene.Flow(new FlowLogic_Common(), "Story");
+			StoryContentsView shown = StoryContentsView.Instance;
+			Assert.Equal(2, StoryContentsView.nowPage);
+
+			Assert.False(TestScene.Get<GameObject>(shown, "nextSceneButton").activeSelf);
+
+			Object.FindObjectOfType<Button_NextPage>().ProgressNextPage();
+			TestScene.Run(1f);
+
+			Assert.Equal(3, StoryContentsView.nowPage);
+			Assert.Equal("ストーリー1-1のおわり。\nまたね。", TestScene.Get<Text>(Object.FindObjectOfType<StoryTextController>(), "storyMessageText").text);
+			Assert.True(TestScene.Get<GameObject>(shown, "nextSceneButton").activeSelf);
+			Object.FindObjectOfType<StoryNextSceneButton>().OnClick();
+			Assert.True(StoryMemoryUserDataManager.ContainsCompletedMemoryIdList("1_1"));
+			Assert.True(AchievementManager.Instance.IsReleaseAchievement(1));
 		}
 
 		[Fact]

@@ -38,25 +38,10 @@ namespace Game.Tests
 			TestScene.Start(inspector: debug => debug.isSkipTutorial = true);
 			UserData.GameProgressCount = 3;
 			foreach (string id in new[] { "1_1", "1_2", "1_3" }) StoryMemoryUserDataManager.AddCompletedMemoryId(id);
-			StageSelectScreen.Register();
 			StoryTests.StoryScreen();
 
-			MemorySelectContentsView memory = TestScene.Make<MemorySelectContentsView>("UI_Popup_MemorySelect", true);
-			GameObject node = Resources.NewPrefab("Prefabs/StoryNode");
-			new GameObject("Title", typeof(Text)).transform.SetParent(node.transform, false);
-			node.AddComponent<MemorySelectConfirmToStoryButton>().storyFlowButton = TestScene.FlowButton(node.transform, "Story", "FlowLogic_Common");
-			GameObject interviewNode = Resources.NewPrefab("Prefabs/InterviewNode");
-			TestScene.Fill(interviewNode.AddComponent<InterviewStoryNodeContentsView>());
-			GameObject header = Resources.NewPrefab("Prefabs/InterviewHeader");
-			TestScene.Fill(header.AddComponent<InterviewHeaderNodeContentsView>(), 3);
-			TestScene.Set(memory, "storyScenarioNodePrefab", node);
-			TestScene.Set(memory, "storyStaffrollNodePrefab", node);
-			TestScene.Set(memory, "interviewScenarioNodePrefab", interviewNode);
-			TestScene.Set(memory, "interviewHeaderNodePrefab", header);
-			TestScene.Set(memory, "interviewComingSoonNodePrefab", Resources.NewPrefab("Prefabs/Blank1"));
-			TestScene.Set(memory, "interviewHeaderSpacingNodePrefab", Resources.NewPrefab("Prefabs/Blank2"));
-			TestScene.Fill(memory);
-			EngineLoop.Step();
+			StageSelectScreen.Open();
+			MemorySelectContentsView memory = MemoryPopup.Open();
 
 			MemorySelectConfirmToStoryButton[] replays = TestScene.Get<GameObject>(memory, "storyScrollViewContentObject").GetComponentsInChildren<MemorySelectConfirmToStoryButton>();
 			Assert.Equal(3, replays.Length);

@@ -22,6 +22,7 @@ namespace Game.Tests
 			screen.AddComponent<SalesReportController>();
 			TestScene.Fill(screen.AddComponent<YellPlanetContentsView>());
 			screen.AddComponent<PutYellTapController>();
+			TestScene.Fill(TestScene.Make<UfoController>("Ufo")).transform.SetParent(screen.transform, false);
 			TestScene.Fill(screen.AddComponent<RankingController>());
 			TestScene.Fill(screen.AddComponent<FesEventController>());
 			PlanetContentsViewManager planets = TestScene.Fill(screen.AddComponent<PlanetContentsViewManager>());

@@ -1,0 +1,30 @@
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class YellPlanetTests
+	{
+		[Fact]
+		public void J15_HoldingOnTheYellPlanetMovesYellIntoItSavesItAndSubmitsTheTotal()
+		{
+			TestScene.Start(inspector: debug => debug.isSkipTutorial = true);
+			UserData.GameProgressCount = 13;
+			UserData.YellCount = 300000;
+			StageSelectScreen.Open();
+			PutYellTapController hold = PutYellTapController.Instance;
+
+			hold.OnPutYellTapDown();
+			TestScene.Run(2f);
+			hold.OnPutYellTapUp();
+			TestScene.Run(14f);
+
+			Assert.InRange(UserData.PutYellCount, 99000, 101000);
+			Assert.Equal(300000, UserData.YellCount + UserData.PutYellCount);
+			Assert.Equal(1, TestScene.CallsTo("gameservice.SubmitScore leaderboard_put_yell " + UserData.PutYellCount));
+			int put = UserData.PutYellCount;
+			TestScene.Start(Application.persistentDataPath);
+			Assert.Equal(put, UserData.PutYellCount);
+		}
+	}
+}

@@ -22,7 +22,8 @@ namespace Game.Tests
 			GameObject chargeNote = Resources.NewPrefab("Prefabs/Game/Skin/" + skin + "/ChargeNote");
 			TestScene.Fill(chargeNote.AddComponent<ChargeNote>());
 			GameObject monster = Resources.NewPrefab("Prefabs/Game/BonusMonster");
-			TestScene.Fill(TestScene.Fill(monster.AddComponent<MainGameBonusMonster>()).bonusMonsterTapController);
+			MainGameBonusMonster bonusMonster = TestScene.Fill(monster.AddComponent<MainGameBonusMonster>());
+			TestScene.Fill(bonusMonster.bonusMonsterTapController).mainGameBonusMonster = bonusMonster;
 		}
 
 		/// <summary>Builds the game screen for the song; its Start runs on the next frame.</summary>
@@ -48,6 +49,8 @@ namespace Game.Tests
 			effects.comboObj = new GameObject("Combo");
 			MainGameBonusMonsterManager monsters = TestScene.Fill(TestScene.Make<MainGameBonusMonsterManager>());
 			monsters.bonusMonsterSprites = new[] { new MainGameBonusMonsterManager.BonusMonsterSpriteDate() };
+			monsters.tapGoodEffect = Resources.NewPrefab("Prefabs/Game/BonusMonsterGoodEffect");
+			TestScene.Fill(monsters.tapGoodEffect.AddComponent<BonusMonsterGoodEffect>());
 			DiskController disk = TestScene.Fill(TestScene.Make<DiskController>(), 1, "noteBaseObj", "starBaseObj", "chargeNoteBaseObj", "chargeStarBaseObj", "notePerfectBaseObj", "starHitBaseObj", "chargePerfectBaseObj");
 			TestScene.Fill(TestScene.Make<GameTapController>());
 			TestScene.Make<MainGameManager>();

@@ -48,5 +48,23 @@ namespace Game.Tests
 			Assert.Equal(3, PlayScoreDataManager.Instance.maxComboCount);
 			Assert.False(DicisionEffectPlayer.Instance.comboObj.activeSelf);
 		}
+	
+
+		[Fact]
+		public void J22_BonusMonstersAppearDuringThePlayAndATapOnOneAddsABonusByHowQuickItWas()
+		{
+			TestScene.Start();
+			DiskController disk = GameScreen.Build(2, 1);
+			TestScene.Run(4.6f);
+			GameScreen.Play(disk, new List<float>(), new List<SerializedMusicData.ChargedNoteData>(), 16f / 11f + 0.1f);
+			MainGameBonusMonsterTapController monster = Object.FindObjectOfType<MainGameBonusMonsterTapController>();
+
+			monster.OnTap();
+			monster.OnTap();
+
+			Assert.InRange(PlayScoreDataManager.Instance.bonusMonsterScore, 1700, 2000);
+			Assert.False(monster.raycastTarget.raycastTarget);
+			Assert.Equal("+" + PlayScoreDataManager.Instance.bonusMonsterScore, Object.FindObjectOfType<BonusMonsterGoodEffect>().scoreText.text);
+		}
 	}
 }

@@ -31,29 +31,36 @@ namespace Game.Tests
 		{
 			SingletonData<CommonData>.Instance.selectMusicId = musicId;
 			SingletonData<CommonData>.Instance.selectMusicSubNo = subNo;
+			return Build(null);
+		}
+
+		/// <summary>The screen's objects under the root (a prefab), or in the scene.</summary>
+		public static DiskController Build(Transform root)
+		{
 			UserData.TutorialGameStartEasyNormal = true;
 			UserData.TutorialGameStartHard = true;
 			Prefabs();
-			TestScene.Make<PlayMusicDataManager>();
-			TestScene.Fill(TestScene.Make<MainGameContentsView>());
-			GameDebugView debug = TestScene.Fill(TestScene.Make<GameDebugView>());
+			TestScene.Make<PlayMusicDataManager>(null, false, root);
+			TestScene.Fill(TestScene.Make<MainGameContentsView>(null, false, root));
+			GameDebugView debug = TestScene.Fill(TestScene.Make<GameDebugView>(null, false, root));
 			debug.barCycleTimeSlider.maxValue = 10f;
 			debug.musicStartTimeSlider.maxValue = 100f;
 			debug.timingAdjustSlider.minValue = -20f;
 			debug.timingAdjustSlider.maxValue = 20f;
-			TestScene.Fill(TestScene.Make<PlayScoreDataManager>());
-			TestScene.Fill(TestScene.Make<InputChargeManager>());
-			TestScene.Fill(TestScene.Make<MainGameEffectsManager>());
-			TestScene.Fill(TestScene.Make<MusicTimer>());
-			DicisionEffectPlayer effects = TestScene.Make<DicisionEffectPlayer>();
+			TestScene.Fill(TestScene.Make<PlayScoreDataManager>(null, false, root));
+			TestScene.Fill(TestScene.Make<InputChargeManager>(null, false, root));
+			TestScene.Fill(TestScene.Make<MainGameEffectsManager>(null, false, root));
+			TestScene.Fill(TestScene.Make<MusicTimer>(null, false, root));
+			DicisionEffectPlayer effects = TestScene.Make<DicisionEffectPlayer>(null, false, root);
 			effects.comboObj = new GameObject("Combo");
-			MainGameBonusMonsterManager monsters = TestScene.Fill(TestScene.Make<MainGameBonusMonsterManager>());
+			effects.comboObj.transform.SetParent(effects.transform, false);
+			MainGameBonusMonsterManager monsters = TestScene.Fill(TestScene.Make<MainGameBonusMonsterManager>(null, false, root));
 			monsters.bonusMonsterSprites = new[] { new MainGameBonusMonsterManager.BonusMonsterSpriteDate() };
 			monsters.tapGoodEffect = Resources.NewPrefab("Prefabs/Game/BonusMonsterGoodEffect");
 			TestScene.Fill(monsters.tapGoodEffect.AddComponent<BonusMonsterGoodEffect>());
-			DiskController disk = TestScene.Fill(TestScene.Make<DiskController>(), 1, "noteBaseObj", "starBaseObj", "chargeNoteBaseObj", "chargeStarBaseObj", "notePerfectBaseObj", "starHitBaseObj", "chargePerfectBaseObj");
-			TestScene.Fill(TestScene.Make<GameTapController>());
-			TestScene.Make<MainGameManager>();
+			DiskController disk = TestScene.Fill(TestScene.Make<DiskController>(null, false, root), 1, "noteBaseObj", "starBaseObj", "chargeNoteBaseObj", "chargeStarBaseObj", "notePerfectBaseObj", "starHitBaseObj", "chargePerfectBaseObj");
+			TestScene.Fill(TestScene.Make<GameTapController>(null, false, root));
+			TestScene.Make<MainGameManager>(null, false, root);
 			return disk;
 		}
 

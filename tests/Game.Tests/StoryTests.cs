@@ -79,5 +79,36 @@ namespace Game.Tests
 			Assert.Equal(2, UserData.NowStageID);
 			Assert.True(StoryMemoryUserDataManager.ContainsCompletedMemoryIdList("1_2"));
 		}
+	
+
+		[Fact]
+		public void J23_TheLastStoryLeadsToTheStaffRollSongAndItsEndingBackToStageSelect()
+		{
+			TestScene.Start(inspector: debug => debug.isSkipTutorial = true);
+			UserData.GameProgressCount = 13;
+			StoryScreen();
+			StageSelectScreen.Register();
+			GameScreen.Build(Resources.NewPrefab("Screen/UI/UI_Game").transform);
+			TestScene.Fill(Resources.NewPrefab("Prefabs/Game/StaffRoll").AddComponent<MainGameStaffrollContorller>());
+			GameObject review = Resources.NewPrefab("Screen/Popup/UI_Popup_EndingReview");
+			TestScene.Set(review.AddComponent<EndingReviewButton>(), "button", TestScene.FlowButton(review.transform, "StageSelect", "FlowLogic_StaffrollToStageSelect"));
+			UserData.NowStoryMajorID = 1;
+			UserData.NowStoryMinorID = 13;
+			TestScene.Flow(new FlowLogic_Common(), "Story");
+
+			Object.FindObjectOfType<StoryNextSceneButton>().OnClick();
+			TestScene.Run(10f);
+			Assert.Equal("Game", PageFlowManager.Instance.NowScreenId);
+			Assert.Equal(42, SingletonData<CommonData>.Instance.selectMusicId);
+			Assert.False(DiskController.Instance.pauseButtonObj.activeSelf);
+			Assert.InRange(MainGameStaffrollContorller.Instance.scrollRect.normalizedPosition.y, 0.8f, 0.95f);
+			TestScene.Run(25f);
+
+			Object.FindObjectOfType<EndingReviewButton>().OnClickReviewButton();
+			TestScene.Run(1f);
+			Assert.Contains(Application.OpenedURLs, url => url.Contains("store"));
+			Assert.Equal("StageSelect", PageFlowManager.Instance.NowScreenId);
+			Assert.True(StoryMemoryUserDataManager.ContainsCompletedMemoryIdList("1_13"));
+		}
 	}
 }

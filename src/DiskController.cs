@@ -240,6 +240,7 @@ public class DiskController : SingletonBehaviour<DiskController>
 			return;
 		}
 		InitGame();
+		SingletonBehaviour<MainGameBonusMonsterManager>.Instance.Init(lastMusicNotesTime);
 		mode = Mode.Ready;
 		// Mode stays Ready during the start effect so Update neither turns the bar nor judges
 		// anything until the music begins.
@@ -265,7 +266,6 @@ public class DiskController : SingletonBehaviour<DiskController>
 		InitData();
 		SingletonBehaviour<InputChargeManager>.Instance.Init();
 		SingletonBehaviour<DicisionEffectPlayer>.Instance.ComboReset();
-		SingletonBehaviour<MainGameBonusMonsterManager>.Instance.Init(PlayMusicDataManager.GetMusicNoteDataTime(PlayMusicDataManager.GetMusicNoteDataCount() - 1));
 		isPlayFullComboEffect = false;
 		isPlayFinishSound = false;
 

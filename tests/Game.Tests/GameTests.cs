@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Dortefen.Sound;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -65,6 +66,45 @@ namespace Game.Tests
 			Assert.InRange(PlayScoreDataManager.Instance.bonusMonsterScore, 1700, 2000);
 			Assert.False(monster.raycastTarget.raycastTarget);
 			Assert.Equal("+" + PlayScoreDataManager.Instance.bonusMonsterScore, Object.FindObjectOfType<BonusMonsterGoodEffect>().scoreText.text);
+		}
+	
+
+		[Fact]
+		public void J26_ARecordedChartIsSavedAndReplacesTheShippedOne()
+		{
+			TestScene.Start();
+			DiskController disk = GameScreen.Build(2, 1);
+			EngineLoop.Step();
+			GameTapController lanes = Object.FindObjectOfType<GameTapController>();
+			RecordButton record = TestScene.Make<RecordButton>();
+			record.gameObject.AddComponent<Image>();
+			StopButton stop = TestScene.Make<StopButton>();
+
+			record.OnClickNewRecord();
+			TestScene.Run(1f);
+			lanes.OnLeftTap();
+			TestScene.Run(0.5f);
+			lanes.OnRightTap();
+			TestScene.Run(0.5f);
+			lanes.OnLeftTap();
+			TestScene.Run(0.5f);
+			lanes.OnBottomTap();
+			TestScene.Run(0.5f);
+			lanes.OnBottomTapUp();
+			stop.OnClick();
+			Assert.Equal(DiskController.Mode.Stop, disk.mode);
+
+			TestScene.Start(Application.persistentDataPath);
+			PlayMusicDataManager.Init();
+			GameScreen.Build(2, 1);
+			EngineLoop.Step();
+			SerializedMusicData chart = PlayMusicDataManager.musicData;
+			Assert.Equal(2, chart.musicNoteDataList.Count);
+			Assert.Equal(1f, chart.musicNoteDataList[0], 1);
+			Assert.Equal(2f, chart.musicNoteDataList[1], 1);
+			Assert.Equal(1.5f, chart.musicStarDataList[0], 1);
+			Assert.Equal(2.5f, chart.musicChargeDataList[0].startTime, 1);
+			Assert.Equal(3f, chart.musicChargeDataList[0].endTime, 1);
 		}
 	}
 }

@@ -27,5 +27,24 @@ namespace Game.Tests
 			Assert.Equal(150, CdSalesDataManager.GetCdSalesData(0).count);
 			Assert.Equal(3600, UserData.CdSalesTotalPrice);
 		}
+	
+
+		[Fact]
+		public void J16_TheFestivalIsShownFromStageSelectAnnouncedForItsNextThreeStartsAndSellsCdsDearer()
+		{
+			TestScene.Start(inspector: debug => debug.isSkipTutorial = true);
+			DateTime before = TimeUtil.GetDateTimeNow();
+			StageSelectScreen.Open();
+			Assert.InRange(UserData.LastFesDisplayTime, before, TimeUtil.GetDateTimeNow());
+
+			EngineLoop.ApplicationPause(true);
+			var fes = AndroidNotificationManager.instance.scheduled.FindAll(n => n.Message == "フェスが始まりました！");
+			Assert.Equal(3, fes.Count);
+			Assert.InRange(fes[0].Time, 1, 86400);
+			Assert.Equal(86400, fes[1].Time - fes[0].Time);
+
+			SerializedCdSalesData fesCd = CdSalesDataManager.CreateCdSalesDataList(2, false, ScoreUtils.ScoreRank.S, 1, true, 10, 2, 10, 2, 12)[0];
+			Assert.Equal(144, fesCd.price);
+		}
 	}
 }

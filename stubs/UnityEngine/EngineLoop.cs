@@ -183,7 +183,6 @@ namespace UnityEngine
 
 		static void Disable(GameObject go)
 		{
-			if (!go.activeSelf && go.transform.parent != null && !go.transform.parent.gameObject.activeInHierarchy) { }
 			foreach (Component c in go.components.ToArray())
 				if (c is MonoBehaviour mb && mb.awoken && mb.enabled) SendMessage(mb, "OnDisable");
 			foreach (Transform child in go.transform.children.ToArray()) if (child.gameObject.activeSelf) Disable(child.gameObject);

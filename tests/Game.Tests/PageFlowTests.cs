@@ -24,7 +24,6 @@ namespace Game.Tests
 		public void FlowRunsTheStagesInOrderAroundTheFadeAndShowsTheScreenNamedInTheMiddleStage()
 		{
 			TestScene.Start();
-			TestScene.Run(1f);
 			Resources.Register("Screen/UI/UI_Story", new GameObject("UI_Story"));
 			RecordingStageSelectFlow logic = new RecordingStageSelectFlow { NextScreenId = "StageSelect" };
 
@@ -42,16 +41,17 @@ namespace Game.Tests
 		public void BackButtonReturnsToTheRecordedScreen_AndButtonsRefuseAPressWhileAFlowRuns()
 		{
 			TestScene.Start();
-			TestScene.Run(1f);
 			TestScene.FlowButton(null, "Collection", "FlowLogic_Common").CallOnClick();
 			TestScene.Run(1f);
 			Assert.Equal("Collection", PageFlowManager.Instance.NowScreenId);
 
 			PageBackFlowButton back = new GameObject("Back").AddComponent<PageBackFlowButton>();
-			RankingButton other = new GameObject("Ranking").AddComponent<RankingButton>();
+			CollectionContentsView collection = TestScene.Fill(TestScene.Make<CollectionContentsView>(), 1);
+			EngineLoop.Step();
 			back.CallOnClick();
 			Assert.True(PageFlowManager.Instance.IsFlowing());
-			Assert.False((bool)typeof(SimpleBaseButton).GetMethod("CheckTransition", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(other, new object[] { false, 0.3f }));
+			TestScene.Make<CollectionButton>().OnAchievementTabClick();
+			Assert.False(collection.achievementObjs[0].activeSelf);
 			TestScene.FlowButton(null, "Setting", "FlowLogic_Common").CallOnClick();
 			TestScene.Run(1f);
 

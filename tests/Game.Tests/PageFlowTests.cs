@@ -24,6 +24,7 @@ namespace Game.Tests
 		public void FlowRunsTheStagesInOrderAroundTheFadeAndShowsTheScreenNamedInTheMiddleStage()
 		{
 			TestScene.Start();
+			TestScene.Run(1f);
 			Resources.Register("Screen/UI/UI_Story", new GameObject("UI_Story"));
 			RecordingStageSelectFlow logic = new RecordingStageSelectFlow { NextScreenId = "StageSelect" };
 

@@ -25,7 +25,7 @@ namespace Game.Tests
 		{
 			TestScene.Start();
 			TestScene.Run(1f);
-			Resources.Register("Screen/UI/UI_Story", new GameObject("UI_Story"));
+			Resources.NewPrefab("Screen/UI/UI_Story");
 			RecordingStageSelectFlow logic = new RecordingStageSelectFlow { NextScreenId = "StageSelect" };
 
 			PageFlowManager.Instance.Flow(logic, PageFlowConst.PageFlowFadePattern.AllFade, PageFlowConst.PageFlowPattern.Normal, true);

@@ -64,7 +64,6 @@ public class AndroidInventory
 public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseManager>
 {
 	public const int ResponseOk = 0;
-	public const int ResponseUserCanceled = 1;
 	public const int ResponseServiceUnavailable = 2;
 
 	public static event Action<BillingResult> ActionBillingSetupFinished;

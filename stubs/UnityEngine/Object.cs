@@ -357,7 +357,6 @@ namespace UnityEngine
 		public Transform parent { get { return _parent; } set { SetParent(value, true); } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-		public Transform root { get { return _parent == null ? this : _parent.root; } }
 
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
@@ -394,10 +393,6 @@ namespace UnityEngine
 			if (p != null) p.children.Add(this);
 		}
 
-		public void SetAsLastSibling() { if (_parent != null) { _parent.children.Remove(this); _parent.children.Add(this); } }
-		public void SetAsFirstSibling() { if (_parent != null) { _parent.children.Remove(this); _parent.children.Insert(0, this); } }
-		public int GetSiblingIndex() { return _parent == null ? 0 : _parent.children.IndexOf(this); }
-
 		public Vector3 localPosition { get { return _localPosition; } set { _localPosition = value; } }
 
 		/// <summary>World position: the parents' positions added up (rotation and scale of parents are not applied).</summary>
@@ -418,22 +413,11 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return _localRotation.eulerAngles; } set { _localRotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-
-		public void Translate(Vector3 v) { _localPosition = _localPosition + v; }
-		public void Rotate(Vector3 euler) { _localRotation = _localRotation * Quaternion.Euler(euler); }
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-		public void LookAt(Transform target) { }
 	}
 
 	public sealed class RectTransform : Transform
 	{
 		public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
 		public Vector2 sizeDelta { get; set; }
-		public Vector2 anchorMin { get; set; }
-		public Vector2 anchorMax { get; set; }
-		public Vector2 pivot { get; set; }
-		public Rect rect { get { return new Rect(0, 0, sizeDelta.x, sizeDelta.y); } }
 	}
 }

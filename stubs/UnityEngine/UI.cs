@@ -73,7 +73,6 @@ namespace UnityEngine.UI
 		public void GetUIVertexStream(List<UIVertex> output) { output.Clear(); output.AddRange(stream); }
 		public void Clear() { stream.Clear(); }
 		public void AddUIVertexTriangleStream(List<UIVertex> verts) { stream.AddRange(verts); }
-		public int currentVertCount { get { return stream.Count; } }
 		public void Dispose() { }
 	}
 
@@ -184,20 +183,16 @@ namespace UnityEngine.UI
 			get { return _position; }
 			set { if (_position == value) return; _position = value; onValueChanged.Invoke(value); }
 		}
-		public float horizontalNormalizedPosition { get { return _position.x; } set { normalizedPosition = new Vector2(value, _position.y); } }
-		public float verticalNormalizedPosition { get { return _position.y; } set { normalizedPosition = new Vector2(_position.x, value); } }
 	}
 
 	public class LayoutElement : UIBehaviour
 	{
 		public float minHeight { get; set; }
-		public float minWidth { get; set; }
 	}
 
 	public abstract class LayoutGroup : UIBehaviour { }
 	public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup { }
 	public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
-	public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
 
 	public abstract class BaseMeshEffect : UIBehaviour
 	{
@@ -225,6 +220,4 @@ namespace UnityEngine.UI
 
 		public override void ModifyMesh(VertexHelper vh) { }
 	}
-
-	public class Outline : Shadow { }
 }

@@ -12,7 +12,7 @@ namespace Game.Tests
 			TestScene.Start(inspector: debug => debug.isSkipTutorial = true);
 			GameObject screen = Resources.NewPrefab("Screen/UI/UI_Psyllium");
 			PsylliumContentsView view = TestScene.Fill(screen.AddComponent<PsylliumContentsView>(), 6);
-			TestScene.Set(view, "psylliumColors", new[] { Color.red, Color.white, Color.gray, Color.black, Color.red, Color.white });
+			TestScene.Set(view, "psylliumColors", new[] { Color.white, Color.gray, Color.white, Color.black, Color.gray, Color.white });
 			TestScene.Set(view, "rainbowChangeTime", 2f);
 			TestScene.Flow(new FlowLogic_Psyllium(), "Psyllium");
 			PsylliumContentsView shown = Object.FindObjectOfType<PsylliumContentsView>();

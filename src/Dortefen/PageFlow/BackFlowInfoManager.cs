@@ -41,9 +41,5 @@ namespace Dortefen.PageFlow {
                 PageFlowManager.Instance.Flow(info.logic, info.fadePattern, info.flowPattern, false);
             }
         }
-
-        public void ClearBackStack() {
-            this.backFlowStack.Clear();
-        }
     }
 }

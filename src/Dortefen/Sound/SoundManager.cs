@@ -168,10 +168,6 @@ namespace Dortefen.Sound {
             PlaySE(name, isLoop);
         }
 
-        public bool IsPlayingSE(string name) {
-            return this.seSources.Exists(s => s.isPlaying && s.clip != null && s.clip.name == name);
-        }
-
         /// <summary>
         /// Stops the SE with this name; only the first one found with isStopJustForOne.
         /// </summary>

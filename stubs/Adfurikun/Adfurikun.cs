@@ -33,8 +33,7 @@ public class AdfurikunUtility : MonoBehaviour
 	{
 		StubCalls.Record("adfurikun.showIntersAd " + index);
 		isInterSticialActive = false;
-		foreach (MonoBehaviour mb in callbackTarget.GetComponents<MonoBehaviour>())
-			EngineLoop.SendMessage(mb, "AdfurikunIntersAdNotDisplayed", index);
+		callbackTarget.SendMessage("AdfurikunIntersAdNotDisplayed", index);
 	}
 }
 

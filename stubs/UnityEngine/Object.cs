@@ -30,7 +30,7 @@ namespace UnityEngine
 
 		public static implicit operator bool(Object o) { return !IsNull(o); }
 
-		public override bool Equals(object other) { return this == (other as Object) && (other is Object || other == null); }
+		public override bool Equals(object other) { return other is Object o ? this == o : other == null && IsNull(this); }
 
 		public override int GetHashCode() { return instanceId; }
 
@@ -47,8 +47,7 @@ namespace UnityEngine
 			if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
 			if (original is GameObject go) return go.Clone(null);
 			if (original is Component c) return c.gameObject.Clone(null).GetComponent(c.GetType());
-			Object copy = (Object)original.MemberwiseClone();
-			copy.instanceId = ++nextInstanceId;
+			Object copy = original.CloneShallow();
 			copy.name = original.name + "(Clone)";
 			return copy;
 		}
@@ -91,7 +90,7 @@ namespace UnityEngine
 
 	public sealed class GameObject : Object
 	{
-		internal readonly List<Component> components = new List<Component>();
+		internal List<Component> components = new List<Component>();
 		internal Transform _transform;
 		internal bool isAsset;
 		bool _activeSelf = true;
@@ -192,6 +191,15 @@ namespace UnityEngine
 			return default(T);
 		}
 
+		/// <summary>Calls the method by name on every behaviour of the object (private ones too), with the value when one is given.</summary>
+		public void SendMessage(string methodName, object value = null)
+		{
+			foreach (MonoBehaviour mb in GetComponents<MonoBehaviour>())
+			{
+				if (value == null) EngineLoop.SendMessage(mb, methodName); else EngineLoop.SendMessage(mb, methodName, value);
+			}
+		}
+
 		/// <summary>Finds an active object by name, or by a path of names from a root.</summary>
 		public static GameObject Find(string name)
 		{
@@ -228,7 +236,7 @@ namespace UnityEngine
 		{
 			GameObject copy = (GameObject)CloneShallow();
 			map[this] = copy;
-			typeof(GameObject).GetField("components", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(copy, new List<Component>());
+			copy.components = new List<Component>();
 			foreach (Component c in components)
 			{
 				if (c.destroyed) continue;

@@ -127,11 +127,6 @@ public class iTween : MonoBehaviour
 
 	static void Call(GameObject target, string method, object arg)
 	{
-		if (string.IsNullOrEmpty(method) || target == null) return;
-		foreach (MonoBehaviour mb in target.GetComponents<MonoBehaviour>())
-		{
-			if (mb is iTween) continue;
-			if (arg == null) EngineLoop.SendMessage(mb, method); else EngineLoop.SendMessage(mb, method, arg);
-		}
+		if (!string.IsNullOrEmpty(method) && target != null) target.SendMessage(method, arg);
 	}
 }

@@ -10,18 +10,13 @@ public class ButtonPopupCloseAnimation : SimpleBaseButton {
 	public UnityEvent closeAfterEvent = new UnityEvent();
 
 	/// <summary>
-	/// isCloseOnlyThis keeps the other popups open (one opened just before, to follow this one);
-	/// otherwise every popup closes.
+	/// Closes the popup this button sits on and no other, whatever isCloseOnlyThis says.
 	/// </summary>
 	public void OnClose(bool isPlaySE = true, bool isCloseAfterEvent = true, bool isCloseOnlyThis = false) {
 		if (isPlaySE) {
 			SingletonBehaviour<SoundPlayManager>.Instance.PlayPopupClose();
 		}
-		if (isCloseOnlyThis) {
-			Destroy(GetPopupObject());
-		} else {
-			PopupManager.ClearPopup();
-		}
+		Destroy(GetPopupObject());
 		if (isCloseAfterEvent) {
 			closeAfterEvent.Invoke();
 		}

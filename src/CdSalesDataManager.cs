@@ -366,8 +366,8 @@ public static class CdSalesDataManager
             if (cdSalesDataMap.ContainsKey(i))
             {
                 SerializedCdSalesData cdSalesData = cdSalesDataMap[i];
-                // Seconds until the gauge fills at normal speed, for example (100 - 40) * 36 =
-                // 2160 s. Only the slowest shelf is used.
+                // Seconds from the last check until the shelf sells out at normal speed, for
+                // example (100 - 0.4) * 36 = 3585.6 s. Only the slowest shelf is used.
                 double salesTime = (cdSalesData.count - cdSalesData.GetGaugeValue()) * cdSalesData.salesSpeed; //ゲージ最大になるまでの時間
                 if (maxSalesTime < salesTime)
                 {

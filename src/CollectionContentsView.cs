@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Dortefen.PageFlow;
 
@@ -43,6 +44,8 @@ public class CollectionContentsView : SingletonBehaviour<CollectionContentsView>
 			node.cdJacketImage.sprite = musicMasterData.GetJackectSprite();
 			node.newObj.SetActive(UserData.NewCollectionList.Contains(musicMasterData.musicId));
 		}
+		// The tiles show "new" on this visit only.
+		UserData.NewCollectionList = new List<int>();
 	}
 
 	public void SetActiveCdCollectionObjs()
@@ -58,6 +61,7 @@ public class CollectionContentsView : SingletonBehaviour<CollectionContentsView>
 	public void SetActiveDictionaryObjs()
 	{
 		SetActiveTab(dictionaryObjs);
+		UserData.IsNewDictionary = false;
 	}
 
 	private void SetActiveTab(GameObject[] activeObjs)

@@ -47,15 +47,12 @@ public class DicisionEffectPlayer : SingletonBehaviour<DicisionEffectPlayer>
 	}
 
 	/// <summary>
-	/// isTapMiss: a tap that missed (with the miss sound); false for a star that passed unjudged.
+	/// isTapMiss: a tap that missed; false for a star that passed unjudged. The same effect shows
+	/// for both, and the callers play the miss sound.
 	/// </summary>
 	public void PlayMissEffect(bool isTapMiss)
 	{
 		PlayEffect(missEffectObjectPoolList);
-		if (isTapMiss)
-		{
-			SingletonBehaviour<SoundPlayManager>.Instance.PlaySeMiss();
-		}
 	}
 
 	public void ComboReset()

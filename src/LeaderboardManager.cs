@@ -1,9 +1,11 @@
 using UnityEngine.Events;
 using Casual.GameCenter;
-using Stubs.GameService;
+using UnityEngine;
+using UnityEngine.SocialPlatforms;
 
 /// <summary>
-/// The leaderboards of the game service. Nothing is asked of the service unless it may be.
+/// The leaderboards of the game service, through the engine's social API. Nothing is asked of
+/// the service unless it may be.
 /// </summary>
 public class LeaderboardManager
 {
@@ -38,7 +40,7 @@ public class LeaderboardManager
 	{
 		if (GameCenterServiceManager.Instance.CanRequest)
 		{
-			GameServiceClient.ShowLeaderboard(GetLeaderboardId(0));
+			Social.ShowLeaderboardUI();
 		}
 	}
 
@@ -46,7 +48,7 @@ public class LeaderboardManager
 	{
 		if (GameCenterServiceManager.Instance.CanRequest)
 		{
-			GameServiceClient.SubmitScore(GetLeaderboardId(leaderboardIndex), score);
+			Social.ReportScore(score, GetLeaderboardId(leaderboardIndex), success => { });
 		}
 	}
 
@@ -60,6 +62,18 @@ public class LeaderboardManager
 			onFailed();
 			return;
 		}
-		GameServiceClient.LoadPlayerRank(leaderboardId, (rank, score) => onSucceed(new RankScore { rank = rank, score = score }), () => onFailed());
+		ILeaderboard leaderboard = Social.CreateLeaderboard();
+		leaderboard.id = leaderboardId;
+		leaderboard.LoadScores(success =>
+		{
+			if (success)
+			{
+				onSucceed(new RankScore { rank = leaderboard.localUserScore.rank, score = leaderboard.localUserScore.value });
+			}
+			else
+			{
+				onFailed();
+			}
+		});
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 
 /// <summary>
 /// A batch of CDs on a rack. Times are UTC. The field names are the stored form.
@@ -61,13 +62,14 @@ public class SerializedCdSalesData
 	}
 
 	/// <summary>
-	/// CDs' worth of sales since the last check (0 to count), at the speed of the current mode.
+	/// Progress toward the next CD at lastCheckTime (0 to 1): the fractional part of the CDs sold
+	/// by then, counted from salesStartTime with the speedy time at its own speed.
 	/// </summary>
 	public float GetGaugeValue()
 	{
-		double seconds = (TimeUtil.GetDateTimeNowUtc() - lastCheckTime).TotalSeconds;
-		double speed = UserData.IsSpeedySalesMode ? SpeedySalesSpeed : salesSpeed;
-		return (float)Math.Max(0d, Math.Min(count, seconds / speed));
+		double seconds = (lastCheckTime - salesStartTime).TotalSeconds;
+		float sold = (float)((seconds - totalSpeedyModeTime) / salesSpeed + totalSpeedyModeTime / SpeedySalesSpeed);
+		return sold - Mathf.FloorToInt(sold);
 	}
 
 	public bool IsSignCdRank()

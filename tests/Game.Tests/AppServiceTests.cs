@@ -30,13 +30,13 @@ namespace Game.Tests
 		public void J20_PausingSchedulesTheRemindersAndTheSoldOutNoticeAndResumingCancelsThem()
 		{
 			TestScene.Start();
-			CdSalesDataManager.AddCdSalesData(new System.Collections.Generic.List<SerializedCdSalesData> { new SerializedCdSalesData(2, 1, 120, 20, 180, TimeUtil.GetDateTimeNowUtc(), SerializedCdSalesData.Sign.Teranaka) });
+			CdSalesDataManager.AddCdSalesData(new System.Collections.Generic.List<SerializedCdSalesData> { new SerializedCdSalesData(2, 1, 120, 20, 180, TimeUtil.GetDateTimeNowUtc().AddSeconds(-600), SerializedCdSalesData.Sign.Teranaka) });
 
 			EngineLoop.ApplicationPause(true);
 			AndroidNotificationManager notifications = AndroidNotificationManager.instance;
 			Assert.Contains(notifications.scheduled, n => n.Time == 86400 && n.Title == "エールの星");
 			Assert.Contains(notifications.scheduled, n => n.Time == 2678400);
-			Assert.Contains(notifications.scheduled, n => n.Time >= 3590 && n.Time <= 3600 && n.Message == "CDが売り切れました！");
+			Assert.Contains(notifications.scheduled, n => n.Time >= 2990 && n.Time <= 3000 && n.Message == "CDが売り切れました！");
 
 			EngineLoop.ApplicationPause(false);
 			Assert.Empty(notifications.scheduled);
@@ -56,6 +56,17 @@ namespace Game.Tests
 			Assert.Single(Application.OpenedURLs);
 			Assert.True(UserData.IsCheckedNews);
 			Assert.False(badge.activeSelf);
+		}
+
+		[Fact]
+		public void J28_TheCommunityButtonOpensTheCommunityWhenItIsOn()
+		{
+			TestScene.Start(inspector: debug => debug.useLobiCommunity = true);
+
+			TestScene.Make<CommunityButton>().OnCommunity();
+
+			Assert.Equal(1, TestScene.CallsTo("lobi.OpenOfficialCommunity"));
+			Assert.Equal(1, TestScene.CallsTo("analytics.event Link/"));
 		}
 
 		[Fact]

@@ -8,10 +8,14 @@ namespace Game.Tests
 	public class CollectionAndMemoryTests
 	{
 		[Fact]
-		public void CollectionTabsSwitchAndAnAchievementOpensItsPopupWithItsId()
+		public void CollectionTabsSwitchShowNewEntriesOnceAndAnAchievementOpensItsPopupWithItsId()
 		{
 			TestScene.Start();
+			MusicUserDataManager.SetMusicUserData(2, 1, 60000, ScoreUtils.ScoreRank.B, 10, false);
+			UserData.NewCollectionList = new System.Collections.Generic.List<int> { 2 };
+			UserData.IsNewDictionary = true;
 			CollectionContentsView collection = TestScene.Fill(TestScene.Make<CollectionContentsView>("UI_Collection"), 2);
+			collection.cdCollectionNodePrefab = TestScene.Fill(TestScene.Make<CdCollectionNodeContentsView>()).gameObject;
 			GameObject popup = Resources.NewPrefab("Screen/Popup/UI_Popup_Achievement");
 			TestScene.Fill(popup.AddComponent<AchievementContentsView>());
 			CollectionButton tabs = TestScene.Make<CollectionButton>();
@@ -20,6 +24,11 @@ namespace Game.Tests
 			EngineLoop.Step();
 			Assert.True(collection.cdCollectionObjs[0].activeSelf);
 			Assert.False(collection.achievementObjs[1].activeSelf);
+			CdCollectionNodeContentsView tile = collection.cdCollectionNodeParentObj.GetComponentInChildren<CdCollectionNodeContentsView>();
+			Assert.Equal(2, tile.musicId);
+			Assert.True(tile.newObj.activeSelf);
+			Assert.Empty(UserData.NewCollectionList);
+			Assert.True(UserData.IsNewDictionary);
 
 			tabs.OnAchievementTabClick();
 			achievement.OnClick();
@@ -30,6 +39,10 @@ namespace Game.Tests
 			Assert.Equal(5, CollectionContentsView.nowSelectingAchieveId);
 			GameObject opened = PopupManager.GetPopupObject("UI_Popup_Achievement");
 			Assert.Equal(AchievementManager.GetAchievementData(5).title, TestScene.Get<Text>(opened.GetComponent<AchievementContentsView>(), "achieveTitle").text);
+			TestScene.Run(1f);
+			tabs.OnDictionaryTabClick();
+			Assert.True(collection.dictionaryObjs[0].activeSelf);
+			Assert.False(UserData.IsNewDictionary);
 		}
 
 		[Fact]

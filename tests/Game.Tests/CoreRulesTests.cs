@@ -84,14 +84,13 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TheSalesGaugeFillsByElapsedTimeAtTheModeSpeedAndStopsAtTheCount()
+		public void TheSalesGaugeIsTheProgressTowardTheNextCdAtTheLastCheckWithSpeedyTimeAtItsSpeed()
 		{
-			TestScene.Start();
-			DateTime now = TimeUtil.GetDateTimeNowUtc();
-			SerializedCdSalesData cd = new SerializedCdSalesData(2, 1, 100, 10, 5, now.AddSeconds(-35), SerializedCdSalesData.Sign.Teranaka);
-			Assert.Equal(3.5f, cd.GetGaugeValue(), 1);
-			UserData.SpeedySalesEndTime = now.AddSeconds(600);
-			Assert.Equal(5f, cd.GetGaugeValue(), 1);
+			DateTime start = new DateTime(2026, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+			SerializedCdSalesData cd = new SerializedCdSalesData(2, 1, 100, 10, 5, start, SerializedCdSalesData.Sign.Teranaka, start.AddSeconds(35));
+			Assert.Equal(0.5f, cd.GetGaugeValue(), 3);
+			cd.totalSpeedyModeTime = 12;
+			Assert.Equal(0.7f, cd.GetGaugeValue(), 3);
 			Assert.Equal(5d, cd.SpeedySalesSpeed);
 			Assert.Equal("S", cd.ToCdRankString());
 		}

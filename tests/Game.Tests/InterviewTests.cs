@@ -25,6 +25,7 @@ namespace Game.Tests
 			Assert.True(InterviewStoryMemoryUserDataManager.ContainsRelasedInterviewMemoryIdList("14_1"));
 			Assert.False(node.lockActiveObject.activeSelf);
 			Assert.Null(PopupManager.GetPopupObject("UI_Popup_InterviewStoryUnlockConfirm"));
+			Assert.NotNull(PopupManager.GetPopupObject("UI_Popup_MemorySelect"));
 		}
 	}
 }

@@ -51,5 +51,38 @@ namespace Game.Tests
 			Assert.Contains(2, UserData.NewCollectionList);
 			Assert.Null(PopupManager.GetPopupObject("UI_Popup_CdCreate"));
 		}
+
+		[Fact]
+		public void AFullComboSignCdWithTheRacksFullIsKeptByUnlockingARackWithYellFromTheResult()
+		{
+			TestScene.Start();
+			UserData.TutorialFirstResult = true;
+			UserData.YellCount = 1500;
+			ResultPopups();
+			GameObject sign = Resources.NewPrefab("Screen/Popup/UI_Popup_SighCdCreate");
+			TestScene.Fill(sign.AddComponent<MainGameResultSighCdCreateContentsView>());
+			sign.AddComponent<MainGameResultSighCdCreateButton>();
+			GameObject confirm = Resources.NewPrefab("Screen/Popup/UI_Popup_ResultGetCdConfirm");
+			TestScene.Fill(confirm.AddComponent<ResultGetCdConfirmContentsView>()).destroyPopupBaseObj = confirm;
+			confirm.AddComponent<ResultGetCdConfirmButton>();
+			System.DateTime now = TimeUtil.GetDateTimeNowUtc();
+			CdSalesDataManager.AddCdSalesData(new List<SerializedCdSalesData> { new SerializedCdSalesData(4, 2, 100, 20, 180, now, SerializedCdSalesData.Sign.Teranaka), new SerializedCdSalesData(5, 2, 100, 20, 180, now, SerializedCdSalesData.Sign.Teranaka) });
+			GameScreen.PlaySong(2, 1);
+			TestScene.Run(9f);
+
+			Object.FindObjectOfType<MainGameResultCdCreateButton>().OnOk();
+			TestScene.Run(0.5f);
+			Object.FindObjectOfType<MainGameResultSighCdCreateButton>().OnOk();
+			TestScene.Run(0.5f);
+			Object.FindObjectOfType<ResultGetCdConfirmButton>().OnYellUnlock();
+			TestScene.Run(0.5f);
+
+			Assert.True(CdSalesDataManager.rackUnlockDataMap[3]);
+			Assert.Equal(500, UserData.YellCount);
+			Assert.Equal(4, CdSalesDataManager.cdSalesDataMap.Count);
+			Assert.True(CdSalesDataManager.GetCdSalesData(3).IsSignCdRank());
+			Assert.Null(PopupManager.GetPopupObject("UI_Popup_ResultGetCdConfirm"));
+			Assert.NotNull(PopupManager.GetPopupObject("UI_Popup_Result"));
+		}
 	}
 }

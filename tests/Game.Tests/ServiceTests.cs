@@ -23,7 +23,7 @@ namespace Game.Tests
 			UnlockAchievementManager.Instance.UnlockStoryAchievement();
 
 			Assert.True(AchievementManager.Instance.IsReleaseAchievement(2));
-			Assert.Equal(1, TestScene.CallsTo("gameservice.ReportAchievement achievement_2"));
+			Assert.Equal(1, TestScene.CallsTo("social.ReportProgress achievement_2"));
 			TestScene.Start(folder);
 			Assert.True(AchievementManager.Instance.IsReleaseAchievement(2));
 			Assert.False(AchievementManager.Instance.IsReleaseAchievement(1));

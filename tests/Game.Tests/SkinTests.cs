@@ -51,6 +51,7 @@ namespace Game.Tests
 			Assert.False(tile.view.lockObj.activeSelf);
 			Assert.False(SkinUserDataManager.IsPurchasedBuySkin());
 			Assert.Null(PopupManager.GetPopupObject("UI_Popup_SkinBuyConfirm"));
+			Assert.NotNull(PopupManager.GetPopupObject("UI_Popup_StageSelectConfirm"));
 		}
 	}
 }

@@ -18,10 +18,9 @@ namespace Game.Tests
 			return story;
 		}
 
-		[Fact]
-		public void J7_AStoryIsPagedThroughToItsEndAndRecordedAsRead()
+		/// <summary>The story screen with its pages, balloons and buttons, as the Story prefab holds them.</summary>
+		static GameObject StoryScreenWithPages()
 		{
-			TestScene.Start(inspector: debug => debug.isSkipTutorial = true);
 			GameObject story = StoryScreen();
 			StoryContentsView view = TestScene.Fill(story.AddComponent<StoryContentsView>(), 6);
 			TestScene.Set(view, "balloonColors", new Color[8]);
@@ -30,16 +29,36 @@ namespace Game.Tests
 			TestScene.Get<GameObject>(view, "balloonObj").AddComponent<LayoutElement>();
 			TestScene.Fill(story.AddComponent<StoryTextController>());
 			story.AddComponent<Button_NextPage>();
+			return story;
+		}
+
+		static void OpenStory(int minor)
+		{
 			UserData.NowStoryMajorID = 1;
-			UserData.NowStoryMinorID = 1;
+			UserData.NowStoryMinorID = minor;
 			TestScene.Flow(new FlowLogic_Common(), "Story");
+		}
+
+		/// <summary>Taps the page button and waits for the page (and any fade) to show.</summary>
+		static void NextPage(float seconds = 1f)
+		{
+			Object.FindObjectOfType<Button_NextPage>().ProgressNextPage();
+			TestScene.Run(seconds);
+		}
+
+		[Fact]
+		public void J7_AStoryIsPagedThroughToItsEndAndRecordedAsRead()
+		{
+			TestScene.Start(inspector: debug => debug.isSkipTutorial = true);
+			StoryScreenWithPages();
+			OpenStory(1);
 			StoryContentsView shown = StoryContentsView.Instance;
 			Assert.Equal(2, StoryContentsView.nowPage);
+			Assert.Equal(1, TestScene.CallsTo("analytics.screen Stage_Story_1_1"));
 
 			Assert.False(TestScene.Get<GameObject>(shown, "nextSceneButton").activeSelf);
 
-			Object.FindObjectOfType<Button_NextPage>().ProgressNextPage();
-			TestScene.Run(1f);
+			NextPage();
 
 			Assert.Equal(3, StoryContentsView.nowPage);
 			Assert.Equal("ストーリー1-1のおわり。\nまたね。", TestScene.Get<Text>(Object.FindObjectOfType<StoryTextController>(), "storyMessageText").text);
@@ -86,15 +105,18 @@ namespace Game.Tests
 		{
 			TestScene.Start(inspector: debug => debug.isSkipTutorial = true);
 			UserData.GameProgressCount = 13;
-			StoryScreen();
+			StoryScreenWithPages();
 			StageSelectScreen.Register();
 			GameScreen.Build(Resources.NewPrefab("Screen/UI/UI_Game").transform);
 			TestScene.Fill(Resources.NewPrefab("Prefabs/Game/StaffRoll").AddComponent<MainGameStaffrollContorller>());
 			GameObject review = Resources.NewPrefab("Screen/Popup/UI_Popup_EndingReview");
 			TestScene.Set(review.AddComponent<EndingReviewButton>(), "button", TestScene.FlowButton(review.transform, "StageSelect", "FlowLogic_StaffrollToStageSelect"));
-			UserData.NowStoryMajorID = 1;
-			UserData.NowStoryMinorID = 13;
-			TestScene.Flow(new FlowLogic_Common(), "Story");
+			OpenStory(13);
+			NextPage();
+			NextPage(5f);
+			Assert.Equal(1, TestScene.CallsTo("movie Staffroll.mp4"));
+			Assert.False(Dortefen.Sound.SoundManager.Instance.IsPlayingBGM());
+			Assert.True(TestScene.Get<GameObject>(StoryContentsView.Instance, "nextSceneButton").activeSelf);
 
 			Object.FindObjectOfType<StoryNextSceneButton>().OnClick();
 			TestScene.Run(10f);
@@ -102,13 +124,47 @@ namespace Game.Tests
 			Assert.Equal(42, SingletonData<CommonData>.Instance.selectMusicId);
 			Assert.False(DiskController.Instance.pauseButtonObj.activeSelf);
 			Assert.InRange(MainGameStaffrollContorller.Instance.scrollRect.normalizedPosition.y, 0.8f, 0.95f);
-			TestScene.Run(25f);
+			TestScene.Run(60f);
+			Assert.Null(PopupManager.GetPopupObject("UI_Popup_EndingReview"));
+			TestScene.Run(15f);
 
 			Object.FindObjectOfType<EndingReviewButton>().OnClickReviewButton();
 			TestScene.Run(1f);
 			Assert.Contains(Application.OpenedURLs, url => url.Contains("store"));
 			Assert.Equal("StageSelect", PageFlowManager.Instance.NowScreenId);
 			Assert.True(StoryMemoryUserDataManager.ContainsCompletedMemoryIdList("1_13"));
+		}
+
+		[Fact]
+		public void StoryPagesShowATweetThatEarnsYellWhenSharedAndOpenTheSharingReviewAndTimingPopups()
+		{
+			TestScene.Start(inspector: debug => debug.isSkipTutorial = true);
+			foreach (string popup in new[] { "UI_Popup_Share", "UI_Popup_Review", "UI_Popup_TimingSetting" }) Resources.NewPrefab("Screen/Popup/" + popup);
+			GameObject story = StoryScreenWithPages();
+			story.AddComponent<ShareButton>();
+			story.AddComponent<StoryRewardButton>();
+			UserData.YellCount = 0;
+			OpenStory(3);
+			StoryContentsView view = StoryContentsView.Instance;
+			NextPage();
+			NextPage();
+			Assert.True(TestScene.Get<GameObject>(view, "twitterBalloon").activeSelf);
+			Assert.Equal("ストーリー1-3をよんだよ！", TestScene.Get<Text>(view, "twitterBalloonText").text);
+
+			view.GetComponent<ShareButton>().OpenTwitter();
+			Assert.True(TestScene.Get<GameObject>(view, "twitterRewardButton").activeSelf);
+			view.GetComponent<StoryRewardButton>().OnClick();
+			Assert.Equal(100, UserData.YellCount);
+			NextPage();
+			Assert.NotNull(PopupManager.GetPopupObject("UI_Popup_Share"));
+
+			OpenStory(5);
+			NextPage();
+			Assert.NotNull(PopupManager.GetPopupObject("UI_Popup_Review"));
+			OpenStory(2);
+			NextPage();
+			NextPage();
+			Assert.NotNull(PopupManager.GetPopupObject("UI_Popup_TimingSetting"));
 		}
 	}
 }

@@ -21,7 +21,7 @@ namespace Game.Tests
 
 			Assert.InRange(UserData.PutYellCount, 99000, 101000);
 			Assert.Equal(300000, UserData.YellCount + UserData.PutYellCount);
-			Assert.Equal(1, TestScene.CallsTo("gameservice.SubmitScore leaderboard_put_yell " + UserData.PutYellCount));
+			Assert.Equal(1, TestScene.CallsTo("social.ReportScore leaderboard_put_yell " + UserData.PutYellCount));
 			int put = UserData.PutYellCount;
 			TestScene.Start(Application.persistentDataPath);
 			Assert.Equal(put, UserData.PutYellCount);

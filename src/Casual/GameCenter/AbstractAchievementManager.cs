@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Stubs.GameService;
+using UnityEngine;
 
 namespace Casual.GameCenter
 {
@@ -51,7 +51,7 @@ namespace Casual.GameCenter
 			}
 			if (!reportedNos.Contains(data.no) && GameCenterServiceManager.Instance.CanRequest)
 			{
-				GameServiceClient.ReportAchievement(GetServiceAchievementId(data.no));
+				Social.ReportProgress(GetServiceAchievementId(data.no), 100.0, success => { });
 				reportedNos.Add(data.no);
 			}
 		}

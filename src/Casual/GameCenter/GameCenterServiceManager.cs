@@ -1,15 +1,14 @@
-using Stubs.GameService;
+using UnityEngine;
 
 namespace Casual.GameCenter
 {
 	/// <summary>
-	/// Sign-in to the game service. Nothing is asked of the service unless CanRequest.
+	/// Sign-in to the game service, through the engine's social API. Nothing is asked of the
+	/// service unless CanRequest.
 	/// </summary>
 	public class GameCenterServiceManager
 	{
 		private static GameCenterServiceManager instance;
-
-		private bool isConnect;
 
 		public bool CanRequest { get; set; }
 
@@ -31,12 +30,12 @@ namespace Casual.GameCenter
 			{
 				return;
 			}
-			GameServiceClient.SignIn(success => isConnect = success);
+			Social.localUser.Authenticate(success => { });
 		}
 
 		public bool IsConnect()
 		{
-			return CanRequest && isConnect;
+			return CanRequest && Social.localUser.authenticated;
 		}
 	}
 }

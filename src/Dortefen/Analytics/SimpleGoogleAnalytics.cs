@@ -1,9 +1,7 @@
-using UnityEngine;
-using Stubs.Analytics;
-
 namespace Dortefen.Analytics {
     /// <summary>
-    /// Screen views and events for the analytics service. Nothing is sent unless CanRequest.
+    /// Screen views and events, sent through the Google Analytics plug-in (the first scene's
+    /// GoogleAnalyticsV4). Nothing is sent unless CanRequest.
     /// </summary>
     public class SimpleGoogleAnalytics {
         private static SimpleGoogleAnalytics instance;
@@ -21,13 +19,13 @@ namespace Dortefen.Analytics {
 
         public void TrackScreenview(string screenName) {
             if (CanRequest) {
-                AnalyticsService.Send("screenview", screenName);
+                GoogleAnalyticsV4.instance.LogScreen(screenName);
             }
         }
 
         public void TrackEvent(string category, string action, string label, long value = 0) {
             if (CanRequest) {
-                AnalyticsService.Send("event", category + "/" + action + "/" + label + "/" + value);
+                GoogleAnalyticsV4.instance.LogEvent(category, action, label, value);
             }
         }
     }

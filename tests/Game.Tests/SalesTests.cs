@@ -13,7 +13,7 @@ namespace Game.Tests
 		public void J3_CdsSellOverTimeAndTheStartUpReportPaysTheYell()
 		{
 			TestScene.Start(inspector: debug => debug.isSkipTutorial = true);
-			DateTime start = TimeUtil.GetDateTimeNowUtc().AddSeconds(-600);
+			DateTime start = TimeUtil.GetDateTimeNowUtc().AddSeconds(-610);
 			CdSalesDataManager.AddCdSalesData(new List<SerializedCdSalesData> { new SerializedCdSalesData(2, 1, 120, 20, 180, start, SerializedCdSalesData.Sign.Teranaka) });
 			GameObject report = Resources.NewPrefab("Screen/Popup/UI_Popup_SalesReport");
 			TestScene.Fill(report.AddComponent<SalesReportContentsView>());
@@ -26,6 +26,9 @@ namespace Game.Tests
 			Assert.Equal(yell + 3600, UserData.YellCount);
 			Assert.Equal(150, CdSalesDataManager.GetCdSalesData(0).count);
 			Assert.Equal(3600, UserData.CdSalesTotalPrice);
+
+			RackObjectContentsView[] racks = SalesScreen.Open();
+			Assert.InRange(racks[0].gaugeSlider.value, 0.5f, 0.6f);
 		}
 	
 

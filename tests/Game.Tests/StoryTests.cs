@@ -136,7 +136,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void StoryPagesShowATweetThatEarnsYellWhenSharedAndOpenTheSharingReviewAndTimingPopups()
+		public void StoryPagesShowATweetThatEarnsYellWhenSharedOpenTheSharingReviewAndTimingPopupsAndFadeOnToTheNextPage()
 		{
 			TestScene.Start(inspector: debug => debug.isSkipTutorial = true);
 			foreach (string popup in new[] { "UI_Popup_Share", "UI_Popup_Review", "UI_Popup_TimingSetting" }) Resources.NewPrefab("Screen/Popup/" + popup);
@@ -165,6 +165,14 @@ namespace Game.Tests
 			NextPage();
 			NextPage();
 			Assert.NotNull(PopupManager.GetPopupObject("UI_Popup_TimingSetting"));
+
+			OpenStory(11);
+			NextPage(5f);
+			Text message = TestScene.Get<Text>(Object.FindObjectOfType<StoryTextController>(), "storyMessageText");
+			Assert.Equal("ストーリー1-11のつづき3。", message.text);
+			NextPage(5f);
+			Assert.Equal("ストーリー1-11のおわり。\nまたね。", message.text);
+			Assert.True(TestScene.Get<GameObject>(StoryContentsView.Instance, "nextSceneButton").activeSelf);
 		}
 	}
 }

@@ -658,11 +658,6 @@ public static class CdSalesDataManager
         if (cdSalesData != null)
         {
             DateTime lastCheckTime = cdSalesData.lastCheckTime;
-            DateTime salesStartTime = cdSalesData.salesStartTime;
-
-            //開始からの時間
-            TimeSpan passTime = lastCheckTime - salesStartTime;
-            TimeSpan passTimeNew = updateDateTime - salesStartTime;
 
             //特急モード時間
             double speedyModeTime = cdSalesData.totalSpeedyModeTime;
@@ -674,8 +669,8 @@ public static class CdSalesDataManager
             }
 
             //売上を取得 [経過秒数 / 売上秒数]で消費したCD点数分の価値(1つ売れるのに何秒掛かるか)
-            int salesCdCount = Mathf.FloorToInt((float)((passTime.TotalMilliseconds / 1000d - cdSalesData.totalSpeedyModeTime) / cdSalesData.salesSpeed + cdSalesData.totalSpeedyModeTime / cdSalesData.SpeedySalesSpeed));
-            int salesCdCountNew = Mathf.FloorToInt((float)((passTimeNew.TotalMilliseconds / 1000d - speedyModeTime) / cdSalesData.salesSpeed + speedyModeTime / cdSalesData.SpeedySalesSpeed));
+            int salesCdCount = Mathf.FloorToInt(cdSalesData.GetSoldValue(lastCheckTime, cdSalesData.totalSpeedyModeTime));
+            int salesCdCountNew = Mathf.FloorToInt(cdSalesData.GetSoldValue(updateDateTime, speedyModeTime));
             int salesCdCountUpdated = salesCdCountNew - salesCdCount;
             // Capped at the remaining count, and at 0 if the clock goes backwards.
             salesCdCountUpdated = Mathf.Clamp(salesCdCountUpdated, 0, cdSalesData.count);

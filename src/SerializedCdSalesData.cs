@@ -62,13 +62,22 @@ public class SerializedCdSalesData
 	}
 
 	/// <summary>
+	/// CDs' worth sold from salesStartTime to time, speedyModeTime seconds of it at the speedy
+	/// speed.
+	/// </summary>
+	public float GetSoldValue(DateTime time, double speedyModeTime)
+	{
+		double seconds = (time - salesStartTime).TotalMilliseconds / 1000d;
+		return (float)((seconds - speedyModeTime) / salesSpeed + speedyModeTime / SpeedySalesSpeed);
+	}
+
+	/// <summary>
 	/// Progress toward the next CD at lastCheckTime (0 to 1): the fractional part of the CDs sold
-	/// by then, counted from salesStartTime with the speedy time at its own speed.
+	/// by then.
 	/// </summary>
 	public float GetGaugeValue()
 	{
-		double seconds = (lastCheckTime - salesStartTime).TotalSeconds;
-		float sold = (float)((seconds - totalSpeedyModeTime) / salesSpeed + totalSpeedyModeTime / SpeedySalesSpeed);
+		float sold = GetSoldValue(lastCheckTime, totalSpeedyModeTime);
 		return sold - Mathf.FloorToInt(sold);
 	}
 

@@ -243,8 +243,7 @@ public class ShareButton : MonoBehaviour {
         // 対象のSNSにシェアする
         switch (shareType)
         {
-            // Facebook has no case here, so ShareImageWithFacebook saves the image and closes the
-            // popup but shares nothing.
+            case SocialConnector.ServiceType.Facebook:
             case SocialConnector.ServiceType.Line:
                 SocialConnectorAndroid.Share(msg, "[iOS]https://app.example/ios\n[Android]https://app.example/android\n#SELRILIX", imgPath);
                 break;

@@ -136,10 +136,13 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void StoryPagesShowATweetThatEarnsYellWhenSharedOpenTheSharingReviewAndTimingPopupsAndFadeOnToTheNextPage()
+		public void StoryPagesShowATweetThatEarnsYellWhenSharedShareTheFixedImageFromTheSharingPopupOpenTheReviewAndTimingPopupsAndFadeOnToTheNextPage()
 		{
 			TestScene.Start(inspector: debug => debug.isSkipTutorial = true);
-			foreach (string popup in new[] { "UI_Popup_Share", "UI_Popup_Review", "UI_Popup_TimingSetting" }) Resources.NewPrefab("Screen/Popup/" + popup);
+			foreach (string popup in new[] { "UI_Popup_Review", "UI_Popup_TimingSetting" }) Resources.NewPrefab("Screen/Popup/" + popup);
+			GameObject sharePopup = Resources.NewPrefab("Screen/Popup/UI_Popup_Share");
+			sharePopup.AddComponent<ShareButton>();
+			TestScene.Make<ButtonPopupCloseAnimation>(parent: sharePopup.transform);
 			GameObject story = StoryScreenWithPages();
 			story.AddComponent<ShareButton>();
 			story.AddComponent<StoryRewardButton>();
@@ -156,7 +159,11 @@ namespace Game.Tests
 			view.GetComponent<StoryRewardButton>().OnClick();
 			Assert.Equal(100, UserData.YellCount);
 			NextPage();
-			Assert.NotNull(PopupManager.GetPopupObject("UI_Popup_Share"));
+			PopupManager.GetPopupObject("UI_Popup_Share").GetComponent<ShareButton>().ShareImageWithFacebook();
+			TestScene.Run(1f);
+			Assert.Equal(1, TestScene.CallsTo("share \n [iOS]https://app.example/ios\n[Android]https://app.example/android\n#SELRILIX " + Application.persistentDataPath + "/share_image.png"));
+			Assert.Null(PopupManager.GetPopupObject("UI_Popup_Share"));
+			Assert.Equal("ストーリー1-3のつづき5。", TestScene.Get<Text>(Object.FindObjectOfType<StoryTextController>(), "storyMessageText").text);
 
 			OpenStory(5);
 			NextPage();

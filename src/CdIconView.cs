@@ -43,12 +43,14 @@ public class CdIconView : MonoBehaviour
 
 		foreach(var effect in frameEffects)
 		{
-			effect.SetActive(false);
+			if(effect != null)
+				effect.SetActive(false);
 		}
 
 		for(int i = 0; i < frameEffects.Length; ++i)
 		{
-			// Null slots are skipped, so the array may have gaps for rarities without an effect.
+			// Null slots are skipped here and above, so the array may have gaps for rarities
+			// without an effect.
 			if(frameEffects[i] == null)
 				continue;
 

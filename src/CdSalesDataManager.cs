@@ -459,7 +459,8 @@ public static class CdSalesDataManager
     /// <param name="isFesEvent"></param>
     public static void UpgradeCdSalesData(SerializedCdSalesData cdSalesData, int difficulty, bool isFesEvent)
     {
-        // A lower CD rank number means a better rank; 0 is the sign CD, which stays at 0.
+        // A lower CD rank number means a better rank; an upgrade stops at 1 (S), and the sign CD
+        // stays at 0.
         cdSalesData.cdRank = UpgradeCdRank(cdSalesData.cdRank);
 
         ScoreUtils.ScoreRank rank = CdRankToScoreRank(cdSalesData.cdRank);
@@ -486,7 +487,7 @@ public static class CdSalesDataManager
     private static int UpgradeCdRank(int cdRank)
     {
         int resultRank = cdRank;
-        if(resultRank > 0)
+        if(resultRank > 1)
         {
             resultRank--;
         }
@@ -661,10 +662,10 @@ public static class CdSalesDataManager
 
             //特急モード時間
             double speedyModeTime = cdSalesData.totalSpeedyModeTime;
-            if (UserData.IsSpeedySalesMode)
+            if (updateDateTime <= UserData.SpeedySalesEndTime)
             {
-                // Time since the last check counts as speedy only if the mode is on now; the split
-                // above handles a period that ends part-way through.
+                // Time since the last check counts as speedy only if the mode is still on at
+                // updateDateTime; the split above handles a period that ends part-way through.
                 speedyModeTime += (updateDateTime - cdSalesData.lastCheckTime).TotalSeconds;
             }
 

@@ -19,6 +19,8 @@ public class LobiCommunityManager : SingletonBehaviour<LobiCommunityManager>
             {
 #if UNITY_ANDROID
                 _interface = new AndroidLobiCommunityInterface();
+#else
+                _interface = new LobiCommunityStab();
 #endif
             }
 

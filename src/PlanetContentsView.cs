@@ -84,7 +84,7 @@ public class PlanetContentsView : MonoBehaviour {
 			//すでに開放している最終ステージの場合はイベント解説ボタンをセットする
 			int stageMax=StageMasterDataManager.stageMasterData.Length;
 			// Only the last stage, once reached, sets up the cheer planet view.
-			if(stageMax==this.stageId){
+			if(stageMax==this.stageId && IsReleasedStage()){
 				SingletonBehaviour<YellPlanetContentsView>.Instance.Init(this.stageId,this);
 			}
 		}

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -240,9 +241,8 @@ public class PlayMusicDataManager : SingletonBehaviour<PlayMusicDataManager>
 	{
 		if (musicData.musicChargeDataList.Count > 0)
 		{
-			// This takes the end time of the last entry in list order, which is the entry with the
-			// latest start and not always the latest end.
-			return musicData.musicChargeDataList[musicData.musicChargeDataList.Count - 1].endTime;
+			// The latest end of any entry; a long hold may end after one that starts later.
+			return musicData.musicChargeDataList.Max(data => data.endTime);
 		}
 		else
 		{

@@ -95,6 +95,7 @@ public class PsylliumContentsView : MonoBehaviour {
 		} else {
 			// Rainbow begins at hue 0 (red); Update moves it on from there.
 			psylliumLightImage.color = Color.HSVToRGB(0, 1, 1);
+			rainbowTimeCounter = 0;
 		}
 	}//ApplyPsylliumColor() …
 

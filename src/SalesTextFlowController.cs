@@ -147,9 +147,9 @@ public class SalesTextFlowController : SingletonBehaviour<SalesTextFlowControlle
         iTween.Stop(textObj2.gameObject);
         // Only textObj1 reports completion, and both tweens use the same time, so one callback
         // drives both texts.
-        iTween.MoveTo(textObj1.gameObject, iTween.Hash("x", 0f, "time", moveTime / 2, "easytype", iTween.EaseType.easeOutQuint,
+        iTween.MoveTo(textObj1.gameObject, iTween.Hash("x", 0f, "time", moveTime / 2, "easetype", iTween.EaseType.easeOutQuint,
                                          "islocal", true, "oncomplete", "OnMoveToCenterComplete", "oncompletetarget", this.gameObject));
-        iTween.MoveTo(textObj2.gameObject, iTween.Hash("x", 0f, "time", moveTime / 2, "easytype", iTween.EaseType.easeOutQuint,
+        iTween.MoveTo(textObj2.gameObject, iTween.Hash("x", 0f, "time", moveTime / 2, "easetype", iTween.EaseType.easeOutQuint,
                                          "islocal", true));
     }
 
@@ -157,9 +157,9 @@ public class SalesTextFlowController : SingletonBehaviour<SalesTextFlowControlle
     public void OnMoveToCenterComplete()
     {
         // 指定の位置まで移動させる処理
-        iTween.MoveTo(textObj1.gameObject, iTween.Hash("x", toPosX1, "time", moveTime / 2, "easytype", iTween.EaseType.easeInQuint,
+        iTween.MoveTo(textObj1.gameObject, iTween.Hash("x", toPosX1, "time", moveTime / 2, "easetype", iTween.EaseType.easeInQuint,
                                          "islocal", true, "oncomplete", "OnMoveToComplete", "oncompletetarget", this.gameObject));
-        iTween.MoveTo(textObj2.gameObject, iTween.Hash("x", toPosX2, "time", moveTime / 2, "easytype", iTween.EaseType.easeInQuint,
+        iTween.MoveTo(textObj2.gameObject, iTween.Hash("x", toPosX2, "time", moveTime / 2, "easetype", iTween.EaseType.easeInQuint,
                                          "islocal", true));
     }
 

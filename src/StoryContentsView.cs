@@ -961,7 +961,7 @@ public class StoryContentsView : SingletonBehaviour<StoryContentsView> {
 
 	/// <summary>
 	/// Returns true when the caller must not advance the page, because a fade will do it or because
-	/// the review popup is skipped. Unknown commands do nothing and return false.
+	/// a skipped review popup has advanced it here. Unknown commands do nothing and return false.
 	/// </summary>
 	bool SpecialFunction(string special) {
 
@@ -987,6 +987,7 @@ public class StoryContentsView : SingletonBehaviour<StoryContentsView> {
 			if (UserData.neverShowReviewDialog == false) {
 				PopupManager.CreatePopup("UI_Popup_Review", true);
 			} else {
+				nowPage++;
 				isUseReturn = true;
 			}
 		} else if(special == "Share") {

@@ -92,9 +92,9 @@ public class TextCounterVisualEffect : MonoBehaviour
                 int val = Mathf.RoundToInt(Mathf.Lerp(startValue, endValue, num));
                 text.text = val.ToString();
 
-                // The rounded int is compared with the float endValue, so counting stops only when
-                // endValue is a whole number.
-                if (val == endValue)
+                // The rounded int is compared with endValue rounded the same way, so counting also
+                // stops when endValue has a fractional part.
+                if (val == Mathf.RoundToInt(endValue))
                 {
                     isPlay = false;
                     Debug.Log(gameObject.name);

@@ -167,8 +167,8 @@ public class TimingAdjustContentsView : SingletonBehaviour<TimingAdjustContentsV
     {
         float totalSum = 0;
 
-        // The first tap is left out of the sum but still counted in the divisor. Example: taps
-        // 0.3, 0.1, 0.1 give 0.2/3 ≈ 0.067.
+        // The first tap is left out of the sum and of the divisor. Example: taps 0.3, 0.1, 0.1
+        // give 0.2/2 = 0.1.
         for (int i = 0; i < tapCountTimeList.Count; i++)
         {
             // ゲーム開始の入力は取得を開始しているので外すをする
@@ -177,8 +177,8 @@ public class TimingAdjustContentsView : SingletonBehaviour<TimingAdjustContentsV
             totalSum += tapCountTimeList[i];
         }
 
-        // With no taps (the 50 s timeout), this is 0/0 and gives NaN.
-        return totalSum / tapCountTimeList.Count;
+        // With no tap after the first (the 50 s timeout), the average is 0.
+        return tapCountTimeList.Count > 1 ? totalSum / (tapCountTimeList.Count - 1) : 0f;
     }
 
     private IEnumerator EndProcess()

@@ -27,6 +27,11 @@ public class WayScaler : MonoBehaviour
         SetMaterialBlurDistance(0f);
     }
 
+    private void OnDestroy()
+    {
+        Destroy(image.material);
+    }
+
     void Update()
     {
         float newScale = CalcScale();

@@ -320,8 +320,8 @@ public class YellPlanetContentsView : SingletonBehaviour<YellPlanetContentsView>
             targetGaugePutYellCount = yellPlanetMusicIdUnlockYells[yellPlanetMusicIdUnlockYells.Length - 1];
         }
 
-        // 2番目以降からは設定
-        if (yellCdIndex > 0) {
+        // 2番目以降からは設定（解除済みなら0から最後まで）
+        if (yellCdIndex > 0 && yellCdIndex < yellPlanetMusicIdUnlockYells.Length) {
             prevGaugePutYellCount = yellPlanetMusicIdUnlockYells[yellCdIndex - 1];
         }
 

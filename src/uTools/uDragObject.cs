@@ -32,7 +32,7 @@ namespace uTools
 			Vector3 moveto = origin + new Vector3( eventData.delta.x, eventData.delta.y, 0);
 
 			// Each drag event starts a new tween from the current position.
-			uTweenPosition.Begin(this.gameObject, origin, moveto, 0.02f,0);//drag中のイベントは16ms後くらいに実行されるのでそれに合わせる
+			uTweenPosition.Begin(cacheTarget.gameObject, origin, moveto, 0.02f,0);//drag中のイベントは16ms後くらいに実行されるのでそれに合わせる
 		}
 	}
 }

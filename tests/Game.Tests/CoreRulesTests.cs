@@ -96,6 +96,16 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void UpgradingACdOfTheTopRankKeepsItAtThatRankAndPrice()
+		{
+			TestScene.Start();
+			SerializedCdSalesData cd = CdSalesDataManager.CreateCdSalesDataList(2, false, ScoreUtils.ScoreRank.S, 1, false, 10, 2, 10, 2, 12)[0];
+			CdSalesDataManager.UpgradeCdSalesData(cd, 1, false);
+			Assert.Equal(1, cd.cdRank);
+			Assert.Equal(120, cd.price);
+		}
+
+		[Fact]
 		public void ASingletonIsNullWithoutItsObjectAndFoundAgainAfterItWasReplaced()
 		{
 			TestScene.NewProcess();

@@ -19,7 +19,9 @@ namespace Game.Tests
 			TestScene.Fill(create.AddComponent<MainGameResultCdCreateContentsView>());
 			create.AddComponent<MainGameResultCdCreateButton>();
 			GameObject icon = Resources.NewPrefab("Prefabs/Common/CdIcon");
-			TestScene.Fill(icon.AddComponent<CdIconView>());
+			CdIconView iconView = TestScene.Fill(icon.AddComponent<CdIconView>(), 2);
+			iconView.frameEffects[0] = null;
+			iconView.frameEffects[1].SetActive(false);
 		}
 
 		[Fact]
@@ -34,6 +36,7 @@ namespace Game.Tests
 			MainGameResultCdCreateButton ok = Object.FindObjectOfType<MainGameResultCdCreateButton>();
 			Assert.Equal(ScoreUtils.ScoreRank.S, SingletonData<CommonData>.Instance.musicScoreRank);
 			Assert.Empty(CdSalesDataManager.cdSalesDataMap);
+			Assert.True(PopupManager.GetPopupObject("UI_Popup_CdCreate").GetComponentInChildren<CdIconView>().frameEffects[1].activeSelf);
 			ok.OnOk();
 			TestScene.Run(0.5f);
 

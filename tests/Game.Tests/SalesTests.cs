@@ -10,11 +10,12 @@ namespace Game.Tests
 	public class SalesTests
 	{
 		[Fact]
-		public void J3_CdsSellOverTimeAndTheStartUpReportPaysTheYell()
+		public void J3_CdsSellOverTimeAtTheSpeedyRateUntilItsEndAndTheStartUpReportPaysTheYell()
 		{
 			TestScene.Start(inspector: debug => debug.isSkipTutorial = true);
 			DateTime start = TimeUtil.GetDateTimeNowUtc().AddSeconds(-610);
 			CdSalesDataManager.AddCdSalesData(new List<SerializedCdSalesData> { new SerializedCdSalesData(2, 1, 120, 20, 180, start, SerializedCdSalesData.Sign.Teranaka) });
+			UserData.SpeedySalesEndTime = start.AddSeconds(300);
 			GameObject report = Resources.NewPrefab("Screen/Popup/UI_Popup_SalesReport");
 			TestScene.Fill(report.AddComponent<SalesReportContentsView>());
 			int yell = UserData.YellCount;
@@ -22,10 +23,10 @@ namespace Game.Tests
 			StageSelectScreen.Open();
 
 			SalesReportContentsView view = PopupManager.GetPopupObject("UI_Popup_SalesReport").GetComponent<SalesReportContentsView>();
-			Assert.Equal("3600", view.salesPriceText.text);
-			Assert.Equal(yell + 3600, UserData.YellCount);
-			Assert.Equal(150, CdSalesDataManager.GetCdSalesData(0).count);
-			Assert.Equal(3600, UserData.CdSalesTotalPrice);
+			Assert.Equal("5400", view.salesPriceText.text);
+			Assert.Equal(yell + 5400, UserData.YellCount);
+			Assert.Equal(135, CdSalesDataManager.GetCdSalesData(0).count);
+			Assert.Equal(5400, UserData.CdSalesTotalPrice);
 
 			RackObjectContentsView[] racks = SalesScreen.Open();
 			Assert.InRange(racks[0].gaugeSlider.value, 0.5f, 0.6f);

@@ -32,11 +32,11 @@ namespace Game.Tests
 			}
 			TestScene.Run(1.5f);
 
-			Assert.Equal(CasualUtils.ViewValueToTimingAdjustValue(9) - 3, UserData.TimingAdjustValue);
+			Assert.Equal(CasualUtils.ViewValueToTimingAdjustValue(10) - 3, UserData.TimingAdjustValue);
 			TimingSettingContentsView setting = TimingSettingContentsView.Instance;
 			Assert.True(setting.settingCompleteText.activeSelf);
-			Assert.Equal(6f, setting.timingSlider.value);
-			Assert.Equal(0.06f, UserData.CalcTimingAdjustTime(), 3);
+			Assert.Equal(7f, setting.timingSlider.value);
+			Assert.Equal(0.07f, UserData.CalcTimingAdjustTime(), 3);
 		}
 
 		[Fact]

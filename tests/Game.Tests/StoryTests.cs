@@ -136,7 +136,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void StoryPagesShowATweetThatEarnsYellWhenSharedShareTheFixedImageFromTheSharingPopupOpenTheReviewAndTimingPopupsAndFadeOnToTheNextPage()
+		public void StoryPagesShowATweetThatEarnsYellWhenSharedShareTheFixedImageFromTheSharingPopupOpenTheReviewPopupOrSkipItWhenRefusedOpenTheTimingPopupAndFadeOnToTheNextPage()
 		{
 			TestScene.Start(inspector: debug => debug.isSkipTutorial = true);
 			foreach (string popup in new[] { "UI_Popup_Review", "UI_Popup_TimingSetting" }) Resources.NewPrefab("Screen/Popup/" + popup);
@@ -168,6 +168,11 @@ namespace Game.Tests
 			OpenStory(5);
 			NextPage();
 			Assert.NotNull(PopupManager.GetPopupObject("UI_Popup_Review"));
+			UserData.neverShowReviewDialog = true;
+			OpenStory(5);
+			NextPage();
+			NextPage();
+			Assert.Equal("ストーリー1-5のおわり。\nまたね。", TestScene.Get<Text>(Object.FindObjectOfType<StoryTextController>(), "storyMessageText").text);
 			OpenStory(2);
 			NextPage();
 			NextPage();

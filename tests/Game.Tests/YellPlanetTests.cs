@@ -6,7 +6,7 @@ namespace Game.Tests
 	public class YellPlanetTests
 	{
 		[Fact]
-		public void J15_HoldingOnTheYellPlanetMovesYellIntoItSavesItAndSubmitsTheTotal()
+		public void J15_HoldingOnTheReachedYellPlanetMovesYellIntoItSavesItAndSubmitsTheTotal()
 		{
 			TestScene.Start(inspector: debug => debug.isSkipTutorial = true);
 			UserData.GameProgressCount = 13;
@@ -25,6 +25,14 @@ namespace Game.Tests
 			int put = UserData.PutYellCount;
 			TestScene.Start(Application.persistentDataPath);
 			Assert.Equal(put, UserData.PutYellCount);
+
+			TestScene.Start(inspector: debug => debug.isSkipTutorial = true);
+			UserData.GameProgressCount = 3;
+			UserData.YellCount = 300000;
+			StageSelectScreen.Open();
+			PutYellTapController.Instance.OnPutYellTapDown();
+			TestScene.Run(2f);
+			Assert.Equal(0, UserData.PutYellCount);
 		}
 	}
 }

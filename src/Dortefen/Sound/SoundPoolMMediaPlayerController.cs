@@ -524,10 +524,9 @@ namespace Dortefen.Sound
 			yield return swww;
 			File.WriteAllBytes(slpath, swww.bytes);
 			
-			// Both players are given the copied effect clip. The copied music file at slpath is
-			// not passed to either player.
+			// The sound pool gets the copied effect clip and the media player the copied music.
 			InitSoundPoolPlayer(lpath);
-			InitMMediaPlayer(lpath);
+			InitMMediaPlayer(slpath);
 		}
 
 		public override float GetBgmSourceVolume()
